@@ -71,7 +71,7 @@ namespace MilelShevana
                 {
                     for (int ind = 3; ind < CurrWord.Length - 1; ind++)
                         //הוספת גרש באות ולא במלרע
-                        if (CurrWord[ind] == Dot.Shevaa)
+                        if (CurrWord[ind] == Dot.Sheva)
                         {
 
 
@@ -117,7 +117,7 @@ namespace MilelShevana
                 {
                     //הוספת גרש באות ולא במלרע
                     for (int ind = 1; ind < CurrWord.Length - 1; ind++)
-                        if (CurrWord[ind] == Dot.Shevaa)
+                        if (CurrWord[ind] == Dot.Sheva)
                         {
                             bool isShevaNa = Dot.IsShevaNa(CurrWord, ind);
 
@@ -136,7 +136,7 @@ namespace MilelShevana
                 if (pCheckDagesh)
                 {
                     for (int ind = 1; ind < CurrWord.Length - 1; ind++)
-                        if (CurrWord[ind] == Dot.DageshBin)
+                        if (CurrWord[ind] == Dot.Dagesh)
                         {
                             if (!"בגדוכפת".Contains(CurrWord[ind - 1]))
                             { }
@@ -151,12 +151,12 @@ namespace MilelShevana
                 if (pCheckKamas)
                 {
                     for (int ind = 1; ind < CurrWord.Length - 1; ind++)
-                        if (CurrWord[ind] == Dot.Kamats && !Dot.IsTenuaGedola(CurrWord, ind))
+                        if (CurrWord[ind] == Dot.Kamas && !Dot.IsTenuaGedola(CurrWord, ind))
                         {
 
                             CurrWord = CurrWord.Insert(ind + 1, "*");
                             ind++;
-                            Delta += 2;
+                            WordDelta += 2;
                         }
                 }
 
@@ -245,7 +245,7 @@ namespace MilelShevana
                         if (!pCheckFirstShevaNa)
                             start = 3;
                         for (int ind = start; ind < CurrWord.Length - 2; ind++)
-                            if (CurrWord[ind] == Dot.Shevaa)
+                            if (CurrWord[ind] == Dot.Sheva)
                             {
                                 isTaameadNikkudValuMufchaz = true;
                                 bool isShevaNaWord = false;
@@ -263,12 +263,12 @@ namespace MilelShevana
                                     string wrdtmp = Dot.GetNetoWord(CurrWord, ind, out indOfMetagInNekuda);
                                     //למנוע בעיות עם שווא נע בסוף מילה
                                     bool isLastCharPatahImmediatley = !((indOfMetagInNekuda == wrdtmp.Length - 5) &&
-                                                                        wrdtmp.EndsWith(Dot.Shevaa + "תִּי")) && !((indOfMetagInNekuda == wrdtmp.Length - 4) &&
-                                                                        wrdtmp.EndsWith(Dot.Shevaa + "נוּ")
-                                                                         && wrdtmp[indOfMetagInNekuda - 1] != Dot.DageshBin)
+                                                                        wrdtmp.EndsWith(Dot.Sheva + "תִּי")) && !((indOfMetagInNekuda == wrdtmp.Length - 4) &&
+                                                                        wrdtmp.EndsWith(Dot.Sheva + "נוּ")
+                                                                         && wrdtmp[indOfMetagInNekuda - 1] != Dot.Dagesh)
                                                                         && !(
                                                                         indOfMetagInNekuda == wrdtmp.Length - 4
-                                                                        && wrdtmp.EndsWith(Dot.Shevaa + "תָּ")
+                                                                        && wrdtmp.EndsWith(Dot.Sheva + "תָּ")
                                                                         );
 
                                     if (isLastCharPatahImmediatley)
@@ -292,7 +292,7 @@ namespace MilelShevana
 
                         bool isQamatsMuchalfalat = false;
                         for (int ind = 1; ind < CurrWord.Length - 1; ind++)
-                            if (CurrWord[ind] == Dot.DageshBin)
+                            if (CurrWord[ind] == Dot.Dagesh)
                             {
                                 isDagesh = true;
                                 int last2;
@@ -322,7 +322,7 @@ namespace MilelShevana
                     if (pCheckKamas)
                     {
                         for (int ind = 1; ind < CurrWord.Length - 1; ind++)
-                            if (CurrWord[ind] == Dot.Kamats)
+                            if (CurrWord[ind] == Dot.Kamas)
                             {
                                 isDagesh = true;
                                 bool isQamatsQatan = false;
@@ -338,7 +338,6 @@ namespace MilelShevana
 
                                     CurrWord = CurrWord.Insert(ind + 1, "*");
                                     ind++;
-                                    Delta += 2;
                                     if (fileType == FileType.Word)
                                         WordDelta += 2;
                                 }
@@ -406,13 +405,13 @@ namespace MilelShevana
             {
                 if (i > 3)
                 {
-                    if (pWord[i - 3] == Dot.Kamats)
+                    if (pWord[i - 3] == Dot.Kamas)
                         return true;
 
                     if ((pWord[i - 3] == '\u05C1'
                         || pWord[i - 3] == '\u05C2'
-                        || pWord[i - 3] == Dot.DageshBin)
-                        && pWord[i - 4] == Dot.Kamats)
+                        || pWord[i - 3] == Dot.Dagesh)
+                        && pWord[i - 4] == Dot.Kamas)
                         return true;
 
                 }

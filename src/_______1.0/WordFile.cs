@@ -86,7 +86,8 @@ namespace MilelShevana
         public WordFile()//פתיחת קובץ קיים
         {
 
-            WordApp = (Word.Application)Marshal.GetActiveObject("Word.Application");
+            try { WordApp = (Word.Application)Marshal.GetActiveObject("Word.Application"); }
+            catch (NotImplementedException) { WordApp = new Word.Application(); }//אין COM (Mono)
             if (WordApp.Documents.Count > 0)
             {
                 docs = WordApp.ActiveDocument;

@@ -32,7 +32,7 @@ namespace MilelShevana
         /// </summary>
         /// <param name="DottedWord">מילה מנוקדת</param>
         /// <returns>המילה ללא הניקוד</returns>
-        public static String WithoutDots(String DottedWord)
+        public static String WithoutDots(this String DottedWord)
         {
             String ReturnWord = "";
             foreach (char Letter in DottedWord)
@@ -135,7 +135,7 @@ namespace MilelShevana
             return ReturnStr;
         }
 
-        public static Int32 NumOfHavarot(String PWord)
+        public static Int32 NumOfHavarot(this String PWord)
         {//Note that תְּ shouldn't be counted
             Int32 ReturnNum = 0;
             for (Int32 i = 0; i < PWord.Length; i++)

@@ -36,7 +36,9 @@ namespace MilelShevana
 
         public string Open()
         {
-            Type t = Type.GetTypeFromProgID("InDesign.Application");
+            Type t;
+            try { t = Type.GetTypeFromProgID("InDesign.Application"); }
+            catch (NotImplementedException) { t = typeof(Application); }//אין COM (Mono)
             try
             {
                 app = (Application)Activator.CreateInstance(t);
