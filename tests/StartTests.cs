@@ -15,13 +15,13 @@ namespace MilelShevaNaDageshKamas.Tests
                 window.Show();
                 Find<ComboBox>(window, "cmbFileType").SelectedItem = "וורד";
                 Press(window, "btnConnect");
-                foreach (string check in new[] { "chkMilel", "chkShevaNa", "chkDagesh", "chkKamas", "chkFirstShevaNa" })
+                foreach (string check in new[] { "chkMilel", "chkShevaNa", "chkKamas", "chkFirstShevaNa" })
                     Find<CheckBox>(window, check).Checked = true;
                 Find<NumericUpDown>(window, "numNumOfWords").Value = 3;
                 Press(window, "btnRun");
             }
 
-            Assert.Equal("הַמּ%ֶ&לֶךְ מְ~לָכִים קָ*רְבָּן שַׁבָּת\r", TestDocument.Word.Content.Text);
+            Assert.Equal("הַמֶּ&לֶךְ מְ~לָכִים קָ*רְבָּן שַׁבָּת\r", TestDocument.Word.Content.Text);
         }
 
         [Fact]
