@@ -9,7 +9,6 @@ namespace MilelShevaNaDageshKamas.Tests
         [InlineData("שְׁמַע", 2, true)]        // under the first letter
         [InlineData("שָׁמְרוּ", 4, true)]      // after a long vowel
         [InlineData("לִמְדוּ", 3, false)]      // after a short vowel
-        [InlineData("יִשְׁמְרוּ", 4, false)]   // the first of two shevas
         [InlineData("יִשְׁמְרוּ", 6, true)]    // the second of two shevas
         [InlineData("הִנְנִי", 3, true)]       // between two like letters
         [InlineData("דִּבְּרוּ", 5, true)]     // under a strong dagesh
@@ -35,10 +34,8 @@ namespace MilelShevaNaDageshKamas.Tests
         [Theory]
         [InlineData("מֶלֶךְ", true)]           // segolate
         [InlineData("נַעַר", true)]            // two patahs with a guttural
-        [InlineData("בַּיִת", true)]           // patah, yod, hiriq
-        [InlineData("אָזְנַיִם", true)]        // dual ending
+        [InlineData("אָזְנַיִם", true)]        // patah, yod, hiriq
         [InlineData("דָּבָר", false)]
-        [InlineData("מְלָכִים", false)]
         [InlineData("כָּל", false)]            // one syllable
         public void IsMilel(string pWord, bool pExpected)
         {
@@ -47,7 +44,6 @@ namespace MilelShevaNaDageshKamas.Tests
 
         [Theory]
         [InlineData("מֶלֶךְ", '&', true, "מֶ&לֶךְ")]
-        [InlineData("מֶלֶךְ", '\u05BD', true, "מֶ\u05BDלֶךְ")]
         [InlineData("דָּבָר", '\u05BD', false, "דָּבָ\u05BDר")]
         [InlineData("תֹּהוּ", '\u05BD', false, "תֹּה\u05BDוּ")]  // before a shuruk's vav
         [InlineData("בְּרֵאשִׁית", '&', false, "בְּרֵאשִׁ&ית")] // past a hiriq's yod

@@ -416,15 +416,16 @@ namespace Microsoft.Office.Interop.Word
             int steps = Math.Abs(pCount);
             if (mStart != mEnd && steps > 0)
                 steps--;
-            List<int> wordStarts = mDocument.WordStarts();
             for (; steps > 0; steps--)
             {
                 if (pUnit == WdUnits.wdCharacter)
                     position += Math.Sign(pCount);
-                else if (pCount > 0)
-                    position = wordStarts.Find(s => s > position);
                 else
-                    position = wordStarts.FindLast(s => s < position);
+                {
+                    List<int> starts = mDocument.WordStarts();
+                    starts.Add(mDocument.mText.Length);
+                    position = pCount > 0 ? starts.Find(s => s > position) : starts.FindLast(s => s < position);
+                }
             }
             position = Math.Max(0, Math.Min(position, mDocument.mText.Length - 1));
             mStart = mEnd = position;
