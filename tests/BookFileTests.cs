@@ -51,15 +51,26 @@ namespace MilelShevaNaDageshKamas.Tests
         }
 
         [Fact]
-        public void OlderRuleSet_MarksWithoutTheDialog()
+        public void OlderRuleSet_MarksWithoutTheDialog_InWordAndInInDesign()
         {
-            TestDocument.OpenInWord("הַמֶּלֶךְ מְלָכִים קָרְבָּן שַׁבָּת דִּבֵּר\n");
+            const string text = "הַמֶּלֶךְ מְלָכִים קָרְבָּן שַׁבָּת דִּבֵּר סוֹף\n";
+            TestDocument.OpenInWord(text);
             BookFile book = new BookFile();
             book.Connect("וורד");
 
             book.CheckDiqduq(true, true, true, true, 4);
 
-            Assert.Equal("הַמֶּ&לֶךְ מְ^לָכִים קָ*רְבָּן שַׁבּ%ָת דִּבֵּר\r", TestDocument.Word.Content.Text);
+            Assert.Equal("הַמֶּ&לֶךְ מְ^לָכִים קָ*רְבָּן שַׁבּ%ָת דִּבֵּר סוֹף\r", TestDocument.Word.Content.Text);
+
+            TestDocument.OpenInInDesign(text);
+            book = new BookFile();
+            book.Connect("אינדיזיין");
+
+            book.CheckDiqduq(true, true, true, true, 4);
+            Assert.Equal("הַמֶּ&לֶךְ מְ^לָכִים קָ*רְבָּן שַׁבּ%ָת דִּבֵּר סוֹף\n", TestDocument.InDesignStory.Contents);
+
+            book.CheckDiqduq(true, true, true, true, 100);
+            Assert.Equal("הַמֶּ&לֶךְ מְ^לָכִים קָ*רְבָּן שַׁבּ%ָת דִּבּ%ֵר סוֹף\n", TestDocument.InDesignStory.Contents);
         }
 
         [Fact]
@@ -70,8 +81,10 @@ namespace MilelShevaNaDageshKamas.Tests
             book.Connect("וורד");
 
             book.CheckDiqduq(true, true, 2);
-
             Assert.Equal("הַמֶּ\u05BDלֶךְ יִשְׁמ\u05BFְרוּ שָׁמְרוּ\r", TestDocument.Word.Content.Text);
+
+            book.CheckDiqduq(true, true, 100);
+            Assert.Equal("הַמֶּ\u05BDלֶךְ יִשְׁמ\u05BFְרוּ שָׁמ\u05BFְרוּ\r", TestDocument.Word.Content.Text);
         }
 
         [Fact]

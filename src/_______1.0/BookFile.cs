@@ -87,7 +87,7 @@ namespace MilelShevana
                 if (CurrWord != originalWrd)
                     ReplaceWord(i, CurrWord);
             }
-            GoToWord(beggining + pNumOfWords - 1);
+            GoToWord(System.Math.Min(beggining + pNumOfWords - 1, numOfWordsInFile - 2));
         }
 
         public void CheckDiqduq(bool pCheckMilel, bool pCheckShevaNa, bool pCheckDagesh, bool pCheckKamas, int pNumOfWords)
@@ -164,7 +164,7 @@ namespace MilelShevana
                 if (CurrWord != originalWrd)
                 {
                     ReplaceWord(i, CurrWord);
-                    if (WordDelta != 0)
+                    if (WordDelta != 0 && fileType == FileType.Word)
                     {
                         i += WordDelta;
                         Delta += WordDelta;
