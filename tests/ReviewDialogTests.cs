@@ -38,6 +38,25 @@ namespace MilelShevaNaDageshKamas.Tests
         }
 
         [Fact]
+        public void OkOnAWordWithFewerSigns_TheNextWordIsOfferedAndMarked_AndTheRunEnds()
+        {
+            TestDocument.OpenInWord("הַמֶּלֶךְ יִשְׁמְרוּ סוֹף\n");
+            BookFile book = new BookFile();
+            book.Connect("וורד");
+
+            List<string> shown = Review(() => book.CheckDiqduq(true, true, true, true, 100, 0, 0, true, false, false),
+                dialog =>
+                {
+                    Find<TextBox>(dialog, "txtFixedWord").Text = "הַמּ%ֶלֶךְ ";
+                    Press(dialog, "btnOk");
+                },
+                dialog => Press(dialog, "btnOk"));
+
+            Assert.Equal(new[] { "הַמֶּלֶךְ |הַמּ%ֶ&לֶךְ ", "יִשְׁמְרוּ |יִשְׁמְ~רוּ " }, shown);
+            Assert.Equal("הַמּ%ֶלֶךְ יִשְׁמְ~רוּ סוֹף\r", TestDocument.Word.Content.Text);
+        }
+
+        [Fact]
         public void ShevaAfterQamasOnly_StopsOnTopOnlyOnAWordWithAQamasBeforeAMarkedSheva()
         {
             TestDocument.OpenInWord("יִשְׁמְרוּ שָׁמְרוּ שַׁבָּת\n");

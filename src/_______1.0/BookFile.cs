@@ -363,7 +363,11 @@ namespace MilelShevana
                             mySumDesignForm.DialogResult == System.Windows.Forms.DialogResult.OK)
                         {
                             if (bringPopup)
+                            {
                                 CurrWord = mySumDesignForm.GetFixedWord();
+                                if (fileType == FileType.Word)
+                                    WordDelta = 2 * CurrWord.Count(c => "&*%^~".Contains(c));
+                            }
 
                             if (CurrWord != originalWrd)
                             {
