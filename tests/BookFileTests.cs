@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using MilelShevana;
 using Xunit;
 
@@ -85,6 +86,37 @@ namespace MilelShevaNaDageshKamas.Tests
 
             book.CheckDiqduq(true, true, 100);
             Assert.Equal("הַמֶּ\u05BDלֶךְ יִשְׁמ\u05BFְרוּ שָׁמ\u05BFְרוּ\r", TestDocument.Word.Content.Text);
+        }
+
+        [Fact]
+        public void CursorInTheLastWord_TheRunEnds_InWordAndInInDesign()
+        {
+            const string text = "הָאָרֶץ שָׁמְרוּ הַמֶּלֶךְ";
+            TestDocument.OpenInWord(text);
+            BookFile book = new BookFile();
+            book.Connect("וורד");
+            book.GoToWord(2);
+            Assert.True(Task.Run(() => book.CheckDiqduq(true, true, true, true, 5, 0, 0, false, false, true)).Wait(10000));
+            Assert.Equal(text + "\r", TestDocument.Word.Content.Text);
+
+            TestDocument.OpenInInDesign(text);
+            book = new BookFile();
+            book.Connect("אינדיזיין");
+            book.GoToWord(1);
+            Assert.True(Task.Run(() => book.CheckDiqduq(true, true, true, true, 5, 0, 0, false, false, true)).Wait(10000));
+            Assert.Equal("הָאָרֶץ שָׁמְרוּ הַמּ%ֶ&לֶךְ", TestDocument.InDesignStory.Contents);
+        }
+
+        [Fact]
+        public void InDesign_AnObjectAtAWordsEnd_IsKeptOnce()
+        {
+            TestDocument.OpenInInDesign("שָׁמְרוּ הָאָרֶץ\uFFFC סוֹף אֵת");
+            BookFile book = new BookFile();
+            book.Connect("אינדיזיין");
+
+            book.CheckDiqduq(true, true, true, true, 3, 0, 0, false, false, true);
+
+            Assert.Equal("שָׁמְ~רוּ הָאָ&רֶץ\uFFFC סוֹף אֵת", TestDocument.InDesignStory.Contents);
         }
 
         [Fact]

@@ -392,20 +392,20 @@ namespace MilelShevana
             int l = 1;
             int r = docs.Words.Count;
             bool found = false;
-            while (!found)
+            while (!found && l < r)
             {
                 m = (l + r) / 2;
                 b = docs.Words[m].Start - 1;
                 e = docs.Words[m + 1].Start - 1;
                 if (e <= beg)
-                    l = m;
+                    l = m + 1;
                 else if (b > beg)
                     r = m;
                 else
                     found = true;
             }
 
-            return m - 1;
+            return (found ? m : l) - 1;
         }
 
         internal int GetNumOfWords()

@@ -181,7 +181,8 @@ namespace InDesign
         public string Contents
         {
             get { return mStory.Contents.Substring(mStart, mLength); }
-            set { mStory.Replace(mStart, mLength, value); }
+            // Writing text makes no inline object: an object's placeholder (U+FFFC) in it is dropped.
+            set { mStory.Replace(mStart, mLength, value.Replace("\uFFFC", string.Empty)); }
         }
 
         public Characters Characters

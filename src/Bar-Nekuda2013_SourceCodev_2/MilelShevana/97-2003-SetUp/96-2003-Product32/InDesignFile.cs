@@ -207,13 +207,13 @@ namespace MilelShevana
             int startrange = -1, endrange = -1, halfrange = -1;
 			int fromindex = 1, toindex = wrds.Count;
 			bool found = false;
-			while (!found)
+			while (!found && fromindex < toindex)
 			{
 				halfrange = (fromindex+toindex)/2;
 				startrange = wrds[halfrange].Index -1;
 				endrange = wrds[halfrange+1].Index -1;
 				if (endrange <= offset)
-					fromindex = halfrange;
+					fromindex = halfrange + 1;
 				else if (startrange > offset)
 					toindex = halfrange;
 				else
@@ -221,7 +221,7 @@ namespace MilelShevana
 					found = true;
 				}			
 			}
-			return (halfrange - 1);
+			return ((found ? halfrange : fromindex) - 1);
         }
 
         public void ReplaceWord(int pIndex, string pWord)
