@@ -22,6 +22,14 @@ namespace MilelShevaNaDageshKamas.Tests
 
             book.CheckDiqduq(true, true, true, true, 1, 0, 0, false, false, false);
             Assert.Equal("שַׁבָּת הַמּ%ֶ&לֶךְ יִשְׁמְ~רוּ קָ*רְבָּן מְלָכִים שַׁבּ%ָת סוֹף\r", TestDocument.Word.Content.Text);
+
+            // the cursor right after a word, before its space
+            TestDocument.OpenInWord(Text + "\n");
+            book = new BookFile();
+            book.Connect("וורד");
+            TestDocument.Word.ActiveWindow.Selection.Start = TestDocument.Word.Words[3].Start - 1;
+            book.CheckDiqduq(true, true, true, true, 1, 0, 0, false, false, false);
+            Assert.Equal("שַׁבָּת הַמּ%ֶ&לֶךְ יִשְׁמְרוּ קָרְבָּן מְלָכִים שַׁבָּת סוֹף\r", TestDocument.Word.Content.Text);
         }
 
         [Fact]
@@ -86,6 +94,11 @@ namespace MilelShevaNaDageshKamas.Tests
 
             book.CheckDiqduq(true, true, 100);
             Assert.Equal("הַמֶּ\u05BDלֶךְ יִשְׁמ\u05BFְרוּ שָׁמ\u05BFְרוּ\r", TestDocument.Word.Content.Text);
+
+            // again over the same words: no second rafe
+            book.GoToWord(-1);
+            book.CheckDiqduq(false, true, 100);
+            Assert.Equal("הַמֶּ\u05BDלֶךְ יִשְׁמ\u05BFְרוּ שָׁמ\u05BFְרוּ\r", TestDocument.Word.Content.Text);
         }
 
         [Fact]
@@ -135,6 +148,16 @@ namespace MilelShevaNaDageshKamas.Tests
             book.GoToWord(2);
             book.CheckDiqduq(true, true, true, true, 1, 0, 0, false, false, false);
             Assert.Equal("שַׁבָּת הַמֶּלֶךְ יִשְׁמְרוּ קָ*רְבָּן מְלָכִים שַׁבָּת סוֹף\n", TestDocument.InDesignStory.Contents);
+        }
+
+        [Fact]
+        public void InDesign_InitCursor_StartsAtTheSelectedWord()
+        {
+            TestDocument.OpenInInDesign(Text);
+            InDesignFile file = new InDesignFile();
+            TestDocument.InDesignStory.Words[3].Select(InDesign.idSelectionOptions.idReplaceWith);
+            file.InitCursor();
+            Assert.Equal("יִשְׁמְרוּ", file.NextWords()[0]);
         }
 
         [Fact]

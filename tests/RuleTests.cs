@@ -47,9 +47,34 @@ namespace MilelShevaNaDageshKamas.Tests
         [InlineData("דָּבָר", '\u05BD', false, "דָּבָ\u05BDר")]
         [InlineData("תֹּהוּ", '\u05BD', false, "תֹּה\u05BDוּ")]  // before a shuruk's vav
         [InlineData("בְּרֵאשִׁית", '&', false, "בְּרֵאשִׁ&ית")] // past a hiriq's yod
+        [InlineData("אֵל", '&', true, "אֵל")]                 // one syllable, from an alef
         public void InsertTaam(string pWord, char pTaam, bool pIsMilel, string pExpected)
         {
             Assert.Equal(pExpected, Taam.InsertTaam(pWord, pTaam, pIsMilel));
+        }
+
+        [Theory]
+        [InlineData('\u059C', "דָּבָר", 0, false, false)]  // azla with no kadma before it
+        [InlineData('\u059C', "דָּבָר", 6, false, false)]  // the cursor at the text's end
+        [InlineData('\u059A', "מֶלֶךְ", 1, true, true)]    // yetiv, the cursor inside the word
+        [InlineData('\u059A', "יֶלֶד", 0, true, true)]     // yetiv on a word from a yod
+        public void IsValidTaam(char pTaam, string pText, int pCursor, bool pIsMilel, bool pExpected)
+        {
+            Assert.Equal(pExpected, Taam.IsValidTaam(pTaam, pText, pCursor, pIsMilel).Valid);
+        }
+
+        [Fact]
+        public void CutPrefix_DropsTheDageshAfterAShinDot()
+        {
+            Assert.Equal("שׁ\u05B7בָּת", Dot.CutPrefix("הַשׁ\u05BC\u05B7בָּת", 1));
+        }
+
+        [Theory]
+        [InlineData(14, "טו")]
+        [InlineData(15, "טז")]
+        public void Gimatry(int pNumber, string pExpected)
+        {
+            Assert.Equal(pExpected, Dot.Gimatry(pNumber));
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace MilelShevana
 
 
                             if (Dot.IsShevaNa(CurrWord, ind)
-                                && CurrWord[ind + 1] != Taam.Gag)
+                                && CurrWord[ind - 1] != Taam.Gag)
                             {
                                 CurrWord = CurrWord.Insert(ind, Taam.Gag.ToString());
                                 ind++;

@@ -242,8 +242,8 @@ namespace MilelShevana
                     break;
             }
 
-            if (txt.Length < SelectionStart + pLength) pLength = txt.Length - SelectionStart;
-            return txt.Substring(SelectionStart, pLength);
+            if (txt.Length < SelectionStart + pLength) pLength = Math.Max(txt.Length - SelectionStart, 0);
+            return txt.Substring(Math.Min(SelectionStart, txt.Length), pLength);
 
 
         }
@@ -385,7 +385,7 @@ namespace MilelShevana
 
         public int GetSelectedWordIndex()
         {
-            int beg = SelectionStart + 1;
+            int beg = SelectionStart - 1;
             int b = -1;
             int e = -1;
             int m = -1;

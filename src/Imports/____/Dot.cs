@@ -163,7 +163,7 @@ namespace MilelShevana
                     break;
                 if (ReturnWord[j] == Dagesh)//ניקוד כפול טיפול
                 {
-                    ReturnWord = ReturnWord[0] + ReturnWord.Substring(2);
+                    ReturnWord = ReturnWord.Remove(j, 1);
                     break;
                 }
             }
@@ -567,7 +567,7 @@ namespace MilelShevana
                 return true;
             else if (pWord[pIndex] == 1488 && pIndex > 0 && Dot.IsNikkud(pWord[pIndex - 1]) && !(pWord.Length > pIndex + 1 && Dot.IsNikkud(pWord[pIndex + 1]) || (pWord.Length > pIndex + 1 && pWord[pIndex + 1] == 1493 && (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == 1468 || (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == 1465)))))
                 return true;
-            else if (pWord[pIndex] == 1497 && (pWord[pIndex - 1] == 1461 || pWord[pIndex - 1] == 1460))
+            else if (pWord[pIndex] == 1497 && pIndex > 0 && (pWord[pIndex - 1] == 1461 || pWord[pIndex - 1] == 1460))
                 return true;
             else
                 return false;
@@ -622,7 +622,7 @@ namespace MilelShevana
                 pGimatry += "ח";
             if (pOnes == 9)
                 pGimatry += "ט";
-            return pGimatry;
+            return pGimatry.Replace("יה", "טו").Replace("יו", "טז");
         }
 
         /// <summary>

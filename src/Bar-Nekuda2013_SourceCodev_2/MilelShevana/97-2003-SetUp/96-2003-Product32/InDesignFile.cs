@@ -157,6 +157,7 @@ namespace MilelShevana
         internal void InitCursor()
         {
             InitializeSelectedWordIndex();
+            _selectedWordIndex = GetSelectedWordIndex() + 1;
         }
 
         internal string GetFileName()

@@ -257,7 +257,7 @@ namespace MilelShevana
                 else
                     lsyl = 1;
 
-                for (int b = pWord.Length - 1; b >= 0; b--)
+                for (int b = pWord.Length - 1; b > 0; b--)
                 {
                     if ((pWord[b] == '\u05BC' || pWord[b] == '\u05B9') && (pWord[b - 1] == 'ו'))
                     {
@@ -397,11 +397,11 @@ namespace MilelShevana
 
         private static char TaamInPreviousWord(string pText, int pIndex)
         {
-            int lStart = pIndex;
+            int lStart = Math.Min(pIndex, pText.Length - 1);
             while (lStart > 0 && pText[lStart] != ' ' && pText[lStart] != '\n')
                 lStart--;
 
-            while (!Taam.IsTaam(pText[lStart]))
+            while (lStart > 0 && !Taam.IsTaam(pText[lStart]))
                 lStart--;
 
             return pText[lStart];
@@ -412,7 +412,7 @@ namespace MilelShevana
             string mWord = string.Empty;
             for (int i = pCursorLocation; i < pText.Length && pText[i] != ' ' && pText[i] != '\n'; i++)
                 mWord += pText[i].ToString();
-            for (int i = pCursorLocation; i > 0 && pText[i] != ' ' && pText[i] != '\n'; i--)
+            for (int i = pCursorLocation - 1; i >= 0 && pText[i] != ' ' && pText[i] != '\n'; i--)
                 mWord = pText[i] + mWord;
 
             int mNumDots = 0;
