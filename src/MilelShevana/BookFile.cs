@@ -63,8 +63,7 @@ namespace MilelShevana
                 string CurrWord = originalWrd;
                 if (pCheckMilel)
                 {
-                    bool isHavarMilel = Taam.IsMilel(CurrWord);
-                    if (isHavarMilel)
+                    if (Taam.IsMilel(CurrWord))
                         CurrWord = Taam.InsertTaam(CurrWord, Taam.Meteg, true);
                 }
                 if (pCheckShevaNa)
@@ -106,8 +105,7 @@ namespace MilelShevana
                 int WordDelta = 0;
                 if (pCheckMilel)
                 {
-                    bool isHavarMilel = Taam.IsMilel(CurrWord);
-                    if (isHavarMilel)
+                    if (Taam.IsMilel(CurrWord))
                     {
                         CurrWord = Taam.InsertTaam(CurrWord, '&', true);
                         WordDelta += 2;
@@ -119,14 +117,12 @@ namespace MilelShevana
                     for (int ind = 1; ind < CurrWord.Length - 1; ind++)
                         if (CurrWord[ind] == Dot.Sheva)
                         {
-                            bool isShevaNa = Dot.IsShevaNa(CurrWord, ind);
-
-                            if (isShevaNa)
+                            if (Dot.IsShevaNa(CurrWord, ind))
                             {
-                                string misparSurik = "~";
+                                string shevaNaSign = "~";
                                 if (ind < 3)
-                                    misparSurik = "^";
-                                CurrWord = CurrWord.Insert(ind + 1, misparSurik);
+                                    shevaNaSign = "^";
+                                CurrWord = CurrWord.Insert(ind + 1, shevaNaSign);
                                 ind++;
                                 WordDelta += 2;
                             }
@@ -187,15 +183,15 @@ namespace MilelShevana
         public void CheckDiqduq(bool pCheckMilel, bool pCheckShevaNa, bool pCheckDagesh, bool pCheckKamas, int pNumOfWords,
             int pWindowXpos, int pWindowYpos, bool pPopupWindow, bool pShevaAfterQamasOnly, bool pCheckFirstShevaNa)
         {
-            MilelShevaNaDageshKamas.MillaDesign mySumDesignForm = new MilelShevaNaDageshKamas.MillaDesign(pCheckDagesh, pCheckKamas,
+            MilelShevaNaDageshKamas.MillaDesign millaDesign = new MilelShevaNaDageshKamas.MillaDesign(pCheckDagesh, pCheckKamas,
                 pCheckMilel, pCheckShevaNa);
 
 
-            int WindowLeft = mySumDesignForm.Left;
-            int WindowTop = mySumDesignForm.Top;
+            int WindowLeft = millaDesign.Left;
+            int WindowTop = millaDesign.Top;
 
             if (pShevaAfterQamasOnly)
-                mySumDesignForm.TopMost = true;
+                millaDesign.TopMost = true;
             int numOfWordsInFile = GetWordsInFile();
             int beggining;
             int last = 0;
@@ -209,18 +205,17 @@ namespace MilelShevana
                 string originalWrd = GetWordByIndex(i);
                 string CurrWord = originalWrd;
                 int WordDelta = 0;
-                bool isDageshMisparNeeded = false;
+                bool isHebrewWord = false;
                 for (int j = 0; j < originalWrd.Length; j++)
                     if (Dot.IsOt(originalWrd[j]))
                     {
-                        isDageshMisparNeeded = true;
+                        isHebrewWord = true;
                         break;
                     }
-                if (isDageshMisparNeeded)
+                if (isHebrewWord)
                 {
-                    bool isShevaNa = false;
-                    bool isDagesh = false;
-                    bool isTaameadNikkudValuMufchaz = false;
+                    bool hasDageshOrKamas = false;
+                    bool hasSheva = false;
                     int numofHavarot = 0;
                     if (pCheckMilel)
                     {
@@ -228,8 +223,7 @@ namespace MilelShevana
                         numofHavarot = CurrWord.NumOfHavarot();
                         if (numofHavarot > 1)
                         {
-                            bool isHavarMilel = Taam.IsMilel(CurrWord);
-                            if (isHavarMilel)
+                            if (Taam.IsMilel(CurrWord))
                             {
                                 CurrWord = Taam.InsertTaam(CurrWord, '&', true);
                                 if (fileType == FileType.Word)
@@ -247,10 +241,9 @@ namespace MilelShevana
                         for (int ind = start; ind < CurrWord.Length - 2; ind++)
                             if (CurrWord[ind] == Dot.Sheva)
                             {
-                                isTaameadNikkudValuMufchaz = true;
+                                hasSheva = true;
                                 bool isShevaNaWord = false;
-                                bool isWordWtaam = Taam.IsTaamedWord(CurrWord);
-                                if (isWordWtaam)
+                                if (Taam.IsTaamedWord(CurrWord))
                                 {
                                     Taam.ShevaNaAnswer ans = Taam.IsShevaNaInTaamedWord(CurrWord, ind);
 
@@ -259,27 +252,26 @@ namespace MilelShevana
                                 }
                                 else
                                 {
-                                    int indOfMetagInNekuda;
-                                    string wrdtmp = Dot.GetNetoWord(CurrWord, ind, out indOfMetagInNekuda);
+                                    int netoLoc;
+                                    string netoWord = Dot.GetNetoWord(CurrWord, ind, out netoLoc);
                                     //למנוע בעיות עם שווא נע בסוף מילה
-                                    bool isLastCharPatahImmediatley = !((indOfMetagInNekuda == wrdtmp.Length - 5) &&
-                                                                        wrdtmp.EndsWith(Dot.Sheva + "תִּי")) && !((indOfMetagInNekuda == wrdtmp.Length - 4) &&
-                                                                        wrdtmp.EndsWith(Dot.Sheva + "נוּ")
-                                                                         && wrdtmp[indOfMetagInNekuda - 1] != Dot.Dagesh)
+                                    bool isNotBeforeVerbEnding = !((netoLoc == netoWord.Length - 5) &&
+                                                                        netoWord.EndsWith(Dot.Sheva + "תִּי")) && !((netoLoc == netoWord.Length - 4) &&
+                                                                        netoWord.EndsWith(Dot.Sheva + "נוּ")
+                                                                         && netoWord[netoLoc - 1] != Dot.Dagesh)
                                                                         && !(
-                                                                        indOfMetagInNekuda == wrdtmp.Length - 4
-                                                                        && wrdtmp.EndsWith(Dot.Sheva + "תָּ")
+                                                                        netoLoc == netoWord.Length - 4
+                                                                        && netoWord.EndsWith(Dot.Sheva + "תָּ")
                                                                         );
 
-                                    if (isLastCharPatahImmediatley)
+                                    if (isNotBeforeVerbEnding)
                                     {
                                         isShevaNaWord = Dot.IsShevaNa(CurrWord, ind);
                                     }
                                 }
                                 if (isShevaNaWord)
                                 {
-                                    string misparSurik = "~";
-                                    CurrWord = CurrWord.Insert(ind + 1, misparSurik);
+                                    CurrWord = CurrWord.Insert(ind + 1, "~");
                                     ind++;
                                     if (fileType == FileType.Word)
                                         WordDelta += 2;
@@ -290,31 +282,31 @@ namespace MilelShevana
                     if (pCheckDagesh)
                     {
 
-                        bool isQamatsMuchalfalat = false;
+                        bool isDageshHazak = false;
                         for (int ind = 1; ind < CurrWord.Length - 1; ind++)
                             if (CurrWord[ind] == Dot.Dagesh)
                             {
-                                isDagesh = true;
-                                int last2;
-                                string netoWord = Dot.GetNetoWord(CurrWord, ind, out last2);
+                                hasDageshOrKamas = true;
+                                int netoLoc;
+                                string netoWord = Dot.GetNetoWord(CurrWord, ind, out netoLoc);
 
-                                if (netoWord[last2 - 1] == 'ה')
+                                if (netoWord[netoLoc - 1] == 'ה')
                                 { }
-                                else if (Dot.IsOt(netoWord[last2 - 1]) &&
-                                        !"בגדוכךפףת".Contains(netoWord[last2 - 1]))
-                                    isQamatsMuchalfalat = true;
+                                else if (Dot.IsOt(netoWord[netoLoc - 1]) &&
+                                        !"בגדוכךפףת".Contains(netoWord[netoLoc - 1]))
+                                    isDageshHazak = true;
 
-                                else if (last2 >= 3 && Dot.IsTenua(netoWord, last2 - 2))
-                                    isQamatsMuchalfalat = true;
+                                else if (netoLoc >= 3 && Dot.IsTenua(netoWord, netoLoc - 2))
+                                    isDageshHazak = true;
 
 
 
-                                if (isQamatsMuchalfalat)
+                                if (isDageshHazak)
                                 {
                                     CurrWord = CurrWord.Insert(ind + 1, "%");
                                     if (fileType == FileType.Word)
                                         WordDelta += 2;
-                                    isQamatsMuchalfalat = false;
+                                    isDageshHazak = false;
                                 }
                             }
                     }
@@ -324,7 +316,7 @@ namespace MilelShevana
                         for (int ind = 1; ind < CurrWord.Length - 1; ind++)
                             if (CurrWord[ind] == Dot.Kamas)
                             {
-                                isDagesh = true;
+                                hasDageshOrKamas = true;
                                 bool isQamatsQatan = false;
                                 if (Taam.IsTaamedWord(CurrWord))
                                 {
@@ -344,27 +336,27 @@ namespace MilelShevana
                             }
                     }
 
-                    if (isDagesh | numofHavarot > 1 | isTaameadNikkudValuMufchaz)
+                    if (hasDageshOrKamas | numofHavarot > 1 | hasSheva)
                     {
                         bool bringPopup = pPopupWindow ||
-                           (pShevaAfterQamasOnly && isTaameadNikkudValuMufchaz && IsQamasBeforeSheva(CurrWord));
+                           (pShevaAfterQamasOnly && hasSheva && IsQamasBeforeSheva(CurrWord));
                         if (bringPopup)
                         {
-                            mySumDesignForm.FeedWords(originalWrd, CurrWord);
-                            mySumDesignForm.SetLocation(WindowLeft, WindowTop);
+                            millaDesign.FeedWords(originalWrd, CurrWord);
+                            millaDesign.SetLocation(WindowLeft, WindowTop);
                             if (pShevaAfterQamasOnly)
                                 System.Console.Beep(3600, 400);
-                            mySumDesignForm.ShowDialog();
-                            WindowLeft = mySumDesignForm.Left;
-                            WindowTop = mySumDesignForm.Top;
+                            millaDesign.ShowDialog();
+                            WindowLeft = millaDesign.Left;
+                            WindowTop = millaDesign.Top;
                         }
 
                         if ((!bringPopup) ||
-                            mySumDesignForm.DialogResult == System.Windows.Forms.DialogResult.OK)
+                            millaDesign.DialogResult == System.Windows.Forms.DialogResult.OK)
                         {
                             if (bringPopup)
                             {
-                                CurrWord = mySumDesignForm.GetFixedWord();
+                                CurrWord = millaDesign.GetFixedWord();
                                 if (fileType == FileType.Word)
                                     WordDelta = 2 * CurrWord.Count(c => "&*%^~".Contains(c));
                             }
@@ -383,7 +375,7 @@ namespace MilelShevana
                                 Delta += WordDelta;
                             }
                         }
-                        else if (mySumDesignForm.DialogResult == System.Windows.Forms.DialogResult.Cancel)
+                        else if (millaDesign.DialogResult == System.Windows.Forms.DialogResult.Cancel)
                         {
                             return;
 
@@ -412,8 +404,8 @@ namespace MilelShevana
                     if (pWord[i - 3] == Dot.Kamas)
                         return true;
 
-                    if ((pWord[i - 3] == '\u05C1'
-                        || pWord[i - 3] == '\u05C2'
+                    if ((pWord[i - 3] == Dot.RightShin
+                        || pWord[i - 3] == Dot.LeftShin
                         || pWord[i - 3] == Dot.Dagesh)
                         && pWord[i - 4] == Dot.Kamas)
                         return true;
