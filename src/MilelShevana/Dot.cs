@@ -101,7 +101,7 @@ namespace MilelShevana
                         break;
                     case Sheva:
                         FPrefix += Hirik;
-                        if (FirstLetter == 1497)
+                        if (FirstLetter == 'י')
                             PWord = PWord[0].ToString() + PWord.Substring(2);//הורדת השווא
                         break;
                     default:
@@ -113,7 +113,7 @@ namespace MilelShevana
 
                 ReturnList.Add(FPrefix);
 
-                if (PPrefix != 1491)
+                if (PPrefix != 'ד')
                     FPrefix = DotSegolitPrefix(PPrefix, PWord);
 
 
@@ -128,7 +128,7 @@ namespace MilelShevana
         {
             String ReturnStr = null;
             Int32 PrefixesLength = NumOfHavarot(PWord);
-            if (PrefixesLength == 1 && PWord[1] != Sheva && !((PWord[1] == RightShin || PWord[1] == LeftShin) && PWord[2] == Sheva || PWord[0] == 1497 && !IsNikkud(PWord[1]) && PWord.Substring(1, 2) != FShuruk && PWord.Substring(1, 2) != FHolam) || PrefixesLength == 2 && IsWordSegolit(PWord))
+            if (PrefixesLength == 1 && PWord[1] != Sheva && !((PWord[1] == RightShin || PWord[1] == LeftShin) && PWord[2] == Sheva || PWord[0] == 'י' && !IsNikkud(PWord[1]) && PWord.Substring(1, 2) != FShuruk && PWord.Substring(1, 2) != FHolam) || PrefixesLength == 2 && IsWordSegolit(PWord))
             {
                 ReturnStr = PPrefix.ToString() + Kamas + PWord;
             }
@@ -140,7 +140,7 @@ namespace MilelShevana
             Int32 ReturnNum = 0;
             for (Int32 i = 0; i < PWord.Length; i++)
             {
-                if (IsNikkud(PWord[i]) && PWord[i] != RightShin && PWord[i] != LeftShin && PWord[i] != Sheva && (PWord[i] != Dagesh || PWord[i - 1] == 1493))
+                if (IsNikkud(PWord[i]) && PWord[i] != RightShin && PWord[i] != LeftShin && PWord[i] != Sheva && (PWord[i] != Dagesh || PWord[i - 1] == 'ו'))
                     ReturnNum++;
             }
             return ReturnNum;
@@ -167,7 +167,7 @@ namespace MilelShevana
                     break;
                 }
             }
-            if (ReturnWord[0] == 1497 && ((ReturnWord.Length <= 1 || !IsNikkud(ReturnWord[1])) && (ReturnWord.Length <= 2 || !(ReturnWord.Substring(1, 2) == FHolam) && !(ReturnWord.Substring(1, 2) == FShuruk))))
+            if (ReturnWord[0] == 'י' && ((ReturnWord.Length <= 1 || !IsNikkud(ReturnWord[1])) && (ReturnWord.Length <= 2 || !(ReturnWord.Substring(1, 2) == FHolam) && !(ReturnWord.Substring(1, 2) == FShuruk))))
                 ReturnWord = "יְ" + ReturnWord.Substring(1);
 
             return ReturnWord;
@@ -226,53 +226,53 @@ namespace MilelShevana
         /// <returns>ה-Char שמייצג את הניקוד</returns>
         public static Char NumberToDot(Char pKeyChar)
         {
-            Char pCharToReturn = pKeyChar;//ברירת מחדל
+            Char charToReturn = pKeyChar;//ברירת מחדל
             switch (pKeyChar)
             {
                 case ';':
-                    pCharToReturn = 'ְ';//שוה
+                    charToReturn = 'ְ';//שוה
                     break;
                 case '1':
-                    pCharToReturn = 'ֱ';//חטף סגול
+                    charToReturn = 'ֱ';//חטף סגול
                     break;
                 case '2':
-                    pCharToReturn = 'ֲ';//חטף פתח
+                    charToReturn = 'ֲ';//חטף פתח
                     break;
                 case '3':
-                    pCharToReturn = 'ֳ';//חטף קמץ
+                    charToReturn = 'ֳ';//חטף קמץ
                     break;
                 case '4':
-                    pCharToReturn = 'ִ';//חירק
+                    charToReturn = 'ִ';//חירק
                     break;
                 case '5':
-                    pCharToReturn = 'ֵ';//צירה
+                    charToReturn = 'ֵ';//צירה
                     break;
                 case '6':
-                    pCharToReturn = 'ֶ';//סגול
+                    charToReturn = 'ֶ';//סגול
                     break;
                 case '7':
-                    pCharToReturn = 'ַ';//פתח
+                    charToReturn = 'ַ';//פתח
                     break;
                 case '8':
-                    pCharToReturn = 'ָ';//קמץ
+                    charToReturn = 'ָ';//קמץ
                     break;
                 case '9':
-                    pCharToReturn = 'ׂ';//ש' שמאלית
+                    charToReturn = 'ׂ';//ש' שמאלית
                     break;
                 case '0':
-                    pCharToReturn = 'ׁ';//ש' ימנית
+                    charToReturn = 'ׁ';//ש' ימנית
                     break;
                 case '-':
-                    pCharToReturn = 'ֹ';//חולם
+                    charToReturn = 'ֹ';//חולם
                     break;
                 case '=':
-                    pCharToReturn = 'ּ';//דגש
+                    charToReturn = 'ּ';//דגש
                     break;
                 case '\\':
-                    pCharToReturn = 'ֻ';//קובוץ
+                    charToReturn = 'ֻ';//קובוץ
                     break;
             }
-            return pCharToReturn;
+            return charToReturn;
         }
 
         //
@@ -303,7 +303,7 @@ namespace MilelShevana
                 for (int i = 1; i <= pPosition; i++)
                 {
                     iPosition++;
-                    while ((iPosition < pDotted.Length) && ((pDotted[iPosition] != pNotDotted[i]) && ((pDotted[iPosition] != 1460 || pNotDotted[i] != 1497) && (pDotted[iPosition] != 1467 || pNotDotted[i] != 1493)))) //  חיריק במקום י' או קובוץ במקום ו'
+                    while ((iPosition < pDotted.Length) && ((pDotted[iPosition] != pNotDotted[i]) && ((pDotted[iPosition] != Hirik || pNotDotted[i] != 'י') && (pDotted[iPosition] != Kubbus || pNotDotted[i] != 'ו')))) //  חיריק במקום י' או קובוץ במקום ו'
                         iPosition++;
                     if (iPosition == pDotted.Length)
                     {
@@ -338,7 +338,7 @@ namespace MilelShevana
         /// <returns>נכון אם זו אות אחרת שקר</returns>
         public static bool IsOt(char Letter)
         {
-            return ((Convert.ToInt32(Letter) <= 1514) && (Convert.ToInt32(Letter) >= 1488)) || Letter == '^';
+            return ((Letter <= 'ת') && (Letter >= 'א')) || Letter == '^';
         }
         #endregion
 
@@ -495,23 +495,23 @@ namespace MilelShevana
         #region public static bool IsPartOfMillaNew(char pLetter)
         public static bool IsPartOfMillaNew(char pLetter)
         {
-            return IsOt(pLetter) || IsNikkud(pLetter) || pLetter == 1469 || pLetter == 1471;
+            return IsOt(pLetter) || IsNikkud(pLetter) || pLetter == Taam.Meteg || pLetter == Taam.Gag;
         }
         #endregion
 
         #region public static bool IsDotted(string pWord)
         public static bool IsDotted(String pWord)
         {
-            Boolean pDotted = false;
+            Boolean dotted = false;
             foreach (char ch in pWord)
             {
                 if (Dot.IsNikkud(ch))
                 {
-                    pDotted = true;
+                    dotted = true;
                     break;
                 }
             }
-            return pDotted;
+            return dotted;
         }
         #endregion
 
@@ -519,30 +519,30 @@ namespace MilelShevana
         #region private static bool IsHaserEqual(string pDottedWord, string pNotDottedWord, char pChar)
         private static bool IsHaserEqual(String pDottedWord, String pNotDottedWord, char pChar)
         {
-            int pHaserIndex;
-            int pDottedIndex;
-            Boolean pHaserEqualByChar = false;
-            pHaserIndex = pNotDottedWord.IndexOf(pChar);
-            if (pHaserIndex != -1 && pHaserIndex != 0 && pHaserIndex != pNotDottedWord.Length - 1)
+            int haserIndex;
+            int dottedIndex;
+            Boolean haserEqualByChar = false;
+            haserIndex = pNotDottedWord.IndexOf(pChar);
+            if (haserIndex != -1 && haserIndex != 0 && haserIndex != pNotDottedWord.Length - 1)
             {
-                String NewNotDotted = pNotDottedWord.Remove(pHaserIndex, 1);
+                String NewNotDotted = pNotDottedWord.Remove(haserIndex, 1);
 
                 if (NewNotDotted == Dot.WithoutDots(pDottedWord))
                 {
-                    pDottedIndex = IndexInDottedWord(NewNotDotted, pDottedWord, pHaserIndex - 1);
-                    if (pDottedIndex == -1)
-                        pHaserEqualByChar = false;
-                    else if (pDottedIndex >= pDottedWord.Length - 1)
-                        pHaserEqualByChar = false;
+                    dottedIndex = IndexInDottedWord(NewNotDotted, pDottedWord, haserIndex - 1);
+                    if (dottedIndex == -1)
+                        haserEqualByChar = false;
+                    else if (dottedIndex >= pDottedWord.Length - 1)
+                        haserEqualByChar = false;
                     else if (pDottedWord.Length <= 2)
-                        pHaserEqualByChar = false;
-                    else if (pChar == 1493 && (pDottedWord[pDottedIndex + 1] == 1467 || pDottedWord.Length > pDottedIndex + 2 && pDottedWord[pDottedIndex + 1] == 1468 && pDottedWord[pDottedIndex + 2] == 1467 || pDottedWord[pDottedIndex + 1] == 1465 || pDottedWord.Length > pDottedIndex + 2 && pDottedWord[pDottedIndex + 2] == 1465 && (pDottedWord[pDottedIndex + 1] == 1468 || pDottedWord[pDottedIndex + 1] == 1473 || pDottedWord[pDottedIndex + 1] == 1474)) || pChar == 1497 && (pDottedWord[pDottedIndex + 1] == 1460 || pDottedWord[pDottedIndex + 1] == 1461 || pDottedWord[pDottedIndex + 1] == 1462 || pDottedWord.Length > pDottedIndex + 2 && pDottedWord[pDottedIndex + 1] == 1468 && (pDottedWord[pDottedIndex + 2] == 1460 || pDottedWord[pDottedIndex + 2] == 1461)))//check cholam dagesh
-                        pHaserEqualByChar = true;
+                        haserEqualByChar = false;
+                    else if (pChar == 'ו' && (pDottedWord[dottedIndex + 1] == Kubbus || pDottedWord.Length > dottedIndex + 2 && pDottedWord[dottedIndex + 1] == Dagesh && pDottedWord[dottedIndex + 2] == Kubbus || pDottedWord[dottedIndex + 1] == Holam || pDottedWord.Length > dottedIndex + 2 && pDottedWord[dottedIndex + 2] == Holam && (pDottedWord[dottedIndex + 1] == Dagesh || pDottedWord[dottedIndex + 1] == RightShin || pDottedWord[dottedIndex + 1] == LeftShin)) || pChar == 'י' && (pDottedWord[dottedIndex + 1] == Hirik || pDottedWord[dottedIndex + 1] == Sere || pDottedWord[dottedIndex + 1] == Segol || pDottedWord.Length > dottedIndex + 2 && pDottedWord[dottedIndex + 1] == Dagesh && (pDottedWord[dottedIndex + 2] == Hirik || pDottedWord[dottedIndex + 2] == Sere)))//check cholam dagesh
+                        haserEqualByChar = true;
                     else
-                        pHaserEqualByChar = false;
+                        haserEqualByChar = false;
                 }
             }
-            return pHaserEqualByChar;
+            return haserEqualByChar;
         }
         #endregion
         public static bool IsHaserEqual(String pDottedWord, String pNotDottedWord)
@@ -565,9 +565,9 @@ namespace MilelShevana
                 return true;
             else if (pIndex > 0 && pWord.Substring(pIndex - 1, 2) == Dot.FShuruk)
                 return true;
-            else if (pWord[pIndex] == 1488 && pIndex > 0 && Dot.IsNikkud(pWord[pIndex - 1]) && !(pWord.Length > pIndex + 1 && Dot.IsNikkud(pWord[pIndex + 1]) || (pWord.Length > pIndex + 1 && pWord[pIndex + 1] == 1493 && (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == 1468 || (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == 1465)))))
+            else if (pWord[pIndex] == 'א' && pIndex > 0 && Dot.IsNikkud(pWord[pIndex - 1]) && !(pWord.Length > pIndex + 1 && Dot.IsNikkud(pWord[pIndex + 1]) || (pWord.Length > pIndex + 1 && pWord[pIndex + 1] == 'ו' && (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == Dot.Shuruk || (pWord.Length > pIndex + 2 && pWord[pIndex + 2] == Dot.Holam)))))
                 return true;
-            else if (pWord[pIndex] == 1497 && pIndex > 0 && (pWord[pIndex - 1] == 1461 || pWord[pIndex - 1] == 1460))
+            else if (pWord[pIndex] == 'י' && pIndex > 0 && (pWord[pIndex - 1] == Dot.Sere || pWord[pIndex - 1] == Dot.Hirik))
                 return true;
             else
                 return false;
@@ -580,49 +580,49 @@ namespace MilelShevana
         public static String Gimatry(int pNumber)
         {
             pNumber++;
-            String pGimatry = String.Empty;
-            int pOneHundreds = pNumber / 100;
-            if (pOneHundreds == 1)
-                pGimatry = "ק";
-            int pTens = (pNumber - pOneHundreds * 100) / 10;
-            if (pTens == 1)
-                pGimatry += "י";
-            if (pTens == 2)
-                pGimatry += "כ";
-            if (pTens == 3)
-                pGimatry += "ל";
-            if (pTens == 4)
-                pGimatry += "מ";
-            if (pTens == 5)
-                pGimatry += "נ";
-            if (pTens == 6)
-                pGimatry += "ס";
-            if (pTens == 7)
-                pGimatry += "ע";
-            if (pTens == 8)
-                pGimatry += "פ";
-            if (pTens == 9)
-                pGimatry += "צ";
-            int pOnes = pNumber % 10;
-            if (pOnes == 1)
-                pGimatry += "א";
-            if (pOnes == 2)
-                pGimatry += "ב";
-            if (pOnes == 3)
-                pGimatry += "ג";
-            if (pOnes == 4)
-                pGimatry += "ד";
-            if (pOnes == 5)
-                pGimatry += "ה";
-            if (pOnes == 6)
-                pGimatry += "ו";
-            if (pOnes == 7)
-                pGimatry += "ז";
-            if (pOnes == 8)
-                pGimatry += "ח";
-            if (pOnes == 9)
-                pGimatry += "ט";
-            return pGimatry.Replace("יה", "טו").Replace("יו", "טז");
+            String gimatry = String.Empty;
+            int hundreds = pNumber / 100;
+            if (hundreds == 1)
+                gimatry = "ק";
+            int tens = (pNumber - hundreds * 100) / 10;
+            if (tens == 1)
+                gimatry += "י";
+            if (tens == 2)
+                gimatry += "כ";
+            if (tens == 3)
+                gimatry += "ל";
+            if (tens == 4)
+                gimatry += "מ";
+            if (tens == 5)
+                gimatry += "נ";
+            if (tens == 6)
+                gimatry += "ס";
+            if (tens == 7)
+                gimatry += "ע";
+            if (tens == 8)
+                gimatry += "פ";
+            if (tens == 9)
+                gimatry += "צ";
+            int ones = pNumber % 10;
+            if (ones == 1)
+                gimatry += "א";
+            if (ones == 2)
+                gimatry += "ב";
+            if (ones == 3)
+                gimatry += "ג";
+            if (ones == 4)
+                gimatry += "ד";
+            if (ones == 5)
+                gimatry += "ה";
+            if (ones == 6)
+                gimatry += "ו";
+            if (ones == 7)
+                gimatry += "ז";
+            if (ones == 8)
+                gimatry += "ח";
+            if (ones == 9)
+                gimatry += "ט";
+            return gimatry.Replace("יה", "טו").Replace("יו", "טז");
         }
 
         /// <summary>
@@ -630,11 +630,11 @@ namespace MilelShevana
         /// </summary>
         public static String TurnHaserToMale(String pDottedWord, String pFullWord)
         {
-            int pDottedIndex = 0;
+            int dottedIndex = 0;
             String ReturnWord = pDottedWord;
-            for (int i = 0; i < pDottedWord.Length && pFullWord.Length > pDottedIndex; i++)
+            for (int i = 0; i < pDottedWord.Length && pFullWord.Length > dottedIndex; i++)
             {
-                if (IsOt(ReturnWord[i]) && ReturnWord[i] != pFullWord[pDottedIndex] || ReturnWord[i] == Holam && pFullWord[pDottedIndex] == 'ו')
+                if (IsOt(ReturnWord[i]) && ReturnWord[i] != pFullWord[dottedIndex] || ReturnWord[i] == Holam && pFullWord[dottedIndex] == 'ו')
                 {
                     if (i > 1 && ReturnWord[i - 1] == Kubbus || i > 2 && ReturnWord[i - 1] == Dagesh && ReturnWord[i - 2] == Kubbus)
                     {
@@ -645,11 +645,11 @@ namespace MilelShevana
                         ReturnWord = ReturnWord.Insert(i - 1, FShuruk);
                     }
                     else
-                        ReturnWord = ReturnWord.Insert(i, pFullWord[pDottedIndex].ToString());
-                    pDottedIndex++;
+                        ReturnWord = ReturnWord.Insert(i, pFullWord[dottedIndex].ToString());
+                    dottedIndex++;
                 }
                 else if (IsOt(ReturnWord[i]))
-                    pDottedIndex++;
+                    dottedIndex++;
             }
             return ReturnWord;
         }
@@ -659,21 +659,21 @@ namespace MilelShevana
             if (Teva.Length <= pShevaLoc + 1 || Teva[pShevaLoc] != Dot.Sheva)
                 return false;
 
-            int pCurLoc;
-            String NetoWord = GetNetoWord(Teva, pShevaLoc, out pCurLoc);
-            if (pCurLoc == 1)
+            int curLoc;
+            String NetoWord = GetNetoWord(Teva, pShevaLoc, out curLoc);
+            if (curLoc == 1)
                 return true;
-            else if (pCurLoc > 1 && NetoWord[pCurLoc - 2] == '־')
+            else if (curLoc > 1 && NetoWord[curLoc - 2] == '־')
                 return true;
-            else if (pCurLoc >= 5 && NetoWord[pCurLoc - 2] == 1456)
+            else if (curLoc >= 5 && NetoWord[curLoc - 2] == Dot.Sheva)
                 return true;
-            else if ((pCurLoc > 2 && NetoWord[pCurLoc - 1] != 'ך' && IsTenua(NetoWord, pCurLoc - 2) && IsTenuaGedola(NetoWord, pCurLoc - 2) && (NetoWord.Last() != 'א' || pCurLoc != NetoWord.Length - 2) && (pCurLoc >= NetoWord.Length - 2 || (NetoWord[pCurLoc + 2] != Dot.Sheva && !(NetoWord[pCurLoc + 2] == Dot.Shuruk && NetoWord[pCurLoc + 3] == Dot.Sheva)))))
+            else if ((curLoc > 2 && NetoWord[curLoc - 1] != 'ך' && IsTenua(NetoWord, curLoc - 2) && IsTenuaGedola(NetoWord, curLoc - 2) && (NetoWord.Last() != 'א' || curLoc != NetoWord.Length - 2) && (curLoc >= NetoWord.Length - 2 || (NetoWord[curLoc + 2] != Dot.Sheva && !(NetoWord[curLoc + 2] == Dot.Shuruk && NetoWord[curLoc + 3] == Dot.Sheva)))))
                 return true;
-            else if (NetoWord.Substring(0, 2) == "שֶ" && pCurLoc == 3 && IsAntiDagesh(NetoWord[pCurLoc - 1]))
+            else if (NetoWord.Substring(0, 2) == "שֶ" && curLoc == 3 && IsAntiDagesh(NetoWord[curLoc - 1]))
                 return true;
-            else if (pCurLoc != 0 && NetoWord[pCurLoc - 1] == 'ּ' && pCurLoc != NetoWord.Length - 1)
+            else if (curLoc != 0 && NetoWord[curLoc - 1] == 'ּ' && curLoc != NetoWord.Length - 1)
                 return true;
-            else if (pCurLoc < NetoWord.Length - 1 && NetoWord[pCurLoc - 1] == NetoWord[pCurLoc + 1])
+            else if (curLoc < NetoWord.Length - 1 && NetoWord[curLoc - 1] == NetoWord[curLoc + 1])
                 return true;
             else
                 return false;
@@ -696,19 +696,19 @@ namespace MilelShevana
             }
             else if (pWord[pIndex] == 'ָ')
             {
-                String pMill = "";
+                String mill = "";
 
-                int pCurLoc = pIndex;
-                pMill = GetNetoWord(pWord, pIndex, out pCurLoc);
-                if ((pMill.Length > pCurLoc + 2 && pMill[pCurLoc + 2] == Dot.Shuruk && !pMill.EndsWith("אָתְּ") || pMill.Length > pCurLoc + 3 && Dot.IsNikkud(pMill[pCurLoc + 2]) && pMill[pCurLoc + 3] == Dot.Shuruk) && (pMill[pCurLoc + 1] != 'ה' && !pMill.EndsWith("שָמָּה") && !pMill.EndsWith("אָתָּה") && !pMill.EndsWith("לָמָּה")) && !pMill.EndsWith("יָמָּה"))
+                int curLoc = pIndex;
+                mill = GetNetoWord(pWord, pIndex, out curLoc);
+                if ((mill.Length > curLoc + 2 && mill[curLoc + 2] == Dot.Shuruk && !mill.EndsWith("אָתְּ") || mill.Length > curLoc + 3 && Dot.IsNikkud(mill[curLoc + 2]) && mill[curLoc + 3] == Dot.Shuruk) && (mill[curLoc + 1] != 'ה' && !mill.EndsWith("שָמָּה") && !mill.EndsWith("אָתָּה") && !mill.EndsWith("לָמָּה")) && !mill.EndsWith("יָמָּה"))
                     return false;
-                else if (pMill.Length > pCurLoc + 4 && pMill[pCurLoc + 2] == 1456 && (IsBegedKefet(pMill[pCurLoc + 3]) && (pMill[pCurLoc + 4] == Dot.Shuruk || IsNikkud(pMill[pCurLoc + 4]) && pMill[pCurLoc + 5] == Dot.Shuruk) && !(pCurLoc == pMill.Length - 7 && pMill.EndsWith(Dot.Sheva + "תִּי") || pCurLoc == pMill.Length - 6 && pMill.EndsWith(Dot.Sheva + "נוּ") || pCurLoc == pMill.Length - 6 && pMill.EndsWith(Dot.Sheva + "תָּ")) || pMill[pCurLoc + 4] == Dot.Sheva))
+                else if (mill.Length > curLoc + 4 && mill[curLoc + 2] == Dot.Sheva && (IsBegedKefet(mill[curLoc + 3]) && (mill[curLoc + 4] == Dot.Shuruk || IsNikkud(mill[curLoc + 4]) && mill[curLoc + 5] == Dot.Shuruk) && !(curLoc == mill.Length - 7 && mill.EndsWith(Dot.Sheva + "תִּי") || curLoc == mill.Length - 6 && mill.EndsWith(Dot.Sheva + "נוּ") || curLoc == mill.Length - 6 && mill.EndsWith(Dot.Sheva + "תָּ")) || mill[curLoc + 4] == Dot.Sheva))
                     return false;
-                else if (WithoutDots(pMill).EndsWith("כל") && pCurLoc == pMill.Length - 3)
+                else if (WithoutDots(mill).EndsWith("כל") && curLoc == mill.Length - 3)
                     return false;
-                else if (pCurLoc == pMill.Length - 7 && pMill.EndsWith("ִית") && pMill[pMill.Length - 5] == Dot.Sheva)//לֵאלֹהִית
+                else if (curLoc == mill.Length - 7 && mill.EndsWith("ִית") && mill[mill.Length - 5] == Dot.Sheva)//לֵאלֹהִית
                     return false;
-                else if (pMill.Length - pCurLoc > 5 && pMill.Substring(pCurLoc - 1, 5) == "אָזְנ")
+                else if (mill.Length - curLoc > 5 && mill.Substring(curLoc - 1, 5) == "אָזְנ")
                     return false;
                 else
                     return true;
@@ -730,35 +730,35 @@ namespace MilelShevana
         /// <returns>מחזירה את המילה המנוקה</returns>
         public static String GetNetoWord(String pWord, int pIndex, out int pNewLoc)
         {
-            String pNetoWord = "";
+            String netoWord = "";
             pNewLoc = pIndex;
             for (int i = 0; i < pWord.Length; i++)
             {
-                if (IsOt(pWord[i]) || (IsNikkud(pWord[i]) && pWord[i] != 1473 && pWord[i] != 1474) || pWord[i] == 1470)
-                    pNetoWord += pWord[i].ToString();
+                if (IsOt(pWord[i]) || (IsNikkud(pWord[i]) && pWord[i] != RightShin && pWord[i] != LeftShin) || pWord[i] == '־')
+                    netoWord += pWord[i].ToString();
                 else if (i <= pIndex)
                     pNewLoc = pNewLoc - 1;
 
             }
-            return pNetoWord;
+            return netoWord;
         }
 
         public static Boolean IsQamasQatan(String pWord, int pIndex)
         {
-            String pMill = "";
-            int pCurLoc = pIndex;
+            String mill = "";
+            int curLoc = pIndex;
             int LocOfMakaf = pWord.IndexOf('־', pIndex);
             if (LocOfMakaf == pIndex + 2 && pWord[pIndex + 1] != 'ה' && pWord[pIndex + 1] != 'א' && WithoutDots(pWord.Substring(0, LocOfMakaf)) != "משגב")
                 return true;
 
-            pMill = GetNetoWord(pWord, pIndex, out pCurLoc);
-            if (!IsTenuaGedola(pMill, pCurLoc))
+            mill = GetNetoWord(pWord, pIndex, out curLoc);
+            if (!IsTenuaGedola(mill, curLoc))
                 return true;
-            else if (pMill.Length > pCurLoc + 1 && pMill[pCurLoc + 1] == 'ל' && (pMill[pCurLoc - 1] == 'כ' || pMill[pCurLoc - 1] == Dot.Dagesh && pMill[pCurLoc - 2] == 'כ') && (pMill.Length == pCurLoc + 2 || pMill[pCurLoc + 2] == '־'))
+            else if (mill.Length > curLoc + 1 && mill[curLoc + 1] == 'ל' && (mill[curLoc - 1] == 'כ' || mill[curLoc - 1] == Dot.Dagesh && mill[curLoc - 2] == 'כ') && (mill.Length == curLoc + 2 || mill[curLoc + 2] == '־'))
                 return true;
-            else if (pMill.Length - pCurLoc > 5 && pMill.Substring(pCurLoc - 1, 5) == "אָזְנ")
+            else if (mill.Length - curLoc > 5 && mill.Substring(curLoc - 1, 5) == "אָזְנ")
                 return true;
-            else if (pMill.Length > pCurLoc + 3 && pMill[pCurLoc + 2] == Dot.Sheva && !IsShevaNa(pMill, pCurLoc + 2) && (pMill.Last() != 'א' || pCurLoc + 2 != pMill.Length - 2))
+            else if (mill.Length > curLoc + 3 && mill[curLoc + 2] == Dot.Sheva && !IsShevaNa(mill, curLoc + 2) && (mill.Last() != 'א' || curLoc + 2 != mill.Length - 2))
                 return true;
             else
                 return false;
