@@ -32,7 +32,7 @@ namespace MilelShevana
         public static char TelishaGedola = '\u05A0';
         public static char Azla = '֜';
         public static char Pasek = '|';
-        public static char Reveeee = '\u0597';
+        public static char Revia = '\u0597';
         public static char Darga = '\u05A7';
         public static char Tevir = '֛';
         public static char Yetiv = '֚';
@@ -88,56 +88,56 @@ namespace MilelShevana
             if (lWord.EndsWith("כֶם"))
                 return false;
 
-            if (teva == '\u05B7' && lastTenuaKalah == '\u05B7' && Dot.IsThroaty(lWord[lindex-1])
+            if (teva == Dot.Patah && lastTenuaKalah == Dot.Patah && Dot.IsThroaty(lWord[lindex-1])
               && !((lWord[lindex2 - 1] == 'א' && lWord[lindex - 1] == 'ח') && "רדת".Contains(lWord.Last()))
               )
                 return true;
 
-            if (lWord.Last()=='\u05B7' && Dot.IsThroaty(lWord[lWord.Length - 2]))
+            if (lWord.Last()==Dot.Patah && Dot.IsThroaty(lWord[lWord.Length - 2]))
                 return true;
 
-            bool rule2 = (lastTenuaKalah == '\u05B6' || lastTenuaKalah == '\u05B9' || lastTenuaKalah == '\u05B5')
-              && teva == '\u05B7'
+            bool rule2 = (lastTenuaKalah == Dot.Segol || lastTenuaKalah == Dot.Holam || lastTenuaKalah == Dot.Sere)
+              && teva == Dot.Patah
               && Dot.IsThroaty(lWord[lindex + 1])
               && !Dot.IsThroaty(lWord[lindex - 1]);
 
             if (rule2)
                 return true;
 
-            bool rule4=(lastTenuaKalah == '\u05B6' || lastTenuaKalah == '\u05B9' || lastTenuaKalah == '\u05B5')
-              && teva == '\u05B6'
+            bool rule4=(lastTenuaKalah == Dot.Segol || lastTenuaKalah == Dot.Holam || lastTenuaKalah == Dot.Sere)
+              && teva == Dot.Segol
               && (lWord.Length <= lindex + 1 || !"החע".Contains(lWord[lindex + 1]))
               && (!Dot.IsThroaty(lWord[lindex - 1])
-                || (lWord.Substring(lindex - 2, 4) == '\u05B6' + "חֶם" && "לר".Contains(lWord[lindex - 3])))
+                || (lWord.Substring(lindex - 2, 4) == Dot.Segol + "חֶם" && "לר".Contains(lWord[lindex - 3])))
               ;
 
             if (rule4)
                 return true;
 
-            bool rule7 = lastTenuaKalah == '\u05B8' && teva == '\u05B6' &&
+            bool rule7 = lastTenuaKalah == Dot.Kamas && teva == Dot.Segol &&
                 !Dot.IsThroaty(lWord[lindex + 1]) &&
                 !Dot.IsThroaty(lWord[lindex - 1]);
 
             if (rule7)
                 return true;
 
-            if ((lastTenuaKalah == '\u05B9' && lWord.EndsWith("וּ"))
+            if ((lastTenuaKalah == Dot.Holam && lWord.EndsWith("וּ"))
               && !(lWord[lWord.Length - 5] == 'ו'))
                 return true;
 
-            if (((lastTenuaKalah == '\u05B7' || lastTenuaKalah == '\u05B8') && teva == '\u05B4' && lWord[lindex - 1] == 'י' &&
+            if (((lastTenuaKalah == Dot.Patah || lastTenuaKalah == Dot.Kamas) && teva == Dot.Hirik && lWord[lindex - 1] == 'י' &&
               !lWord.EndsWith("חֳלָיִם")) && !lWord.EndsWith("חַיִים"))
                 return true;
 
-            if (lastTenuaKalah == '\u05B6' && lWord.EndsWith("ִי"))
+            if (lastTenuaKalah == Dot.Segol && lWord.EndsWith("ִי"))
                 return true;
 
             // tzeire + hey in the end makes mila
-            if (lWord.EndsWith("" + '\u05B5' + "הוּ"))
+            if (lWord.EndsWith("" + Dot.Sere + "הוּ"))
                 return true;
 
             // segol + nun with dagesh
-            if (pWord.EndsWith('\u05B6' + "נּוּ") || pWord.EndsWith('\u05B6' + "נָּה"))
+            if (pWord.EndsWith(Dot.Segol + "נּוּ") || pWord.EndsWith(Dot.Segol + "נָּה"))
                 return true;
 
             // segol + nun + qamatz
@@ -152,7 +152,7 @@ namespace MilelShevana
                 return true;
 
             // segol, then final kaf with qamatz
-            if (teva == '\u05B8' && lastTenuaKalah == '\u05B6' && lWord[lWord.Length - 2] == 'ך')
+            if (teva == Dot.Kamas && lastTenuaKalah == Dot.Segol && lWord[lWord.Length - 2] == 'ך')
                 return true;
 
             if (lWord.EndsWith("ֵנוּ") || lWord.EndsWith("ֵינוּ"))
@@ -168,19 +168,19 @@ namespace MilelShevana
             if (lWord.EndsWith("וּנוּ"))
                 return true;
 
-            if (lWord.EndsWith("ְנוּ") && lWord.Length > 6 && lWord[lWord.Length - 6] == '\u05B7')
+            if (lWord.EndsWith("ְנוּ") && lWord.Length > 6 && lWord[lWord.Length - 6] == Dot.Patah)
                 return true;
 
-            if (lWord.EndsWith("ְתָ") && lWord[lWord.Length - 5] == '\u05B7')
+            if (lWord.EndsWith("ְתָ") && lWord[lWord.Length - 5] == Dot.Patah)
                 return true;
 
             // two qamatzim, ends with hey
-            if (teva == '\u05B8' && lastTenuaKalah == '\u05B8' && lWord.Last() == 'ה' && pWord[pWord.Length - 3] == '\u05BC')
+            if (teva == Dot.Kamas && lastTenuaKalah == Dot.Kamas && lWord.Last() == 'ה' && pWord[pWord.Length - 3] == Dot.Dagesh)
                 return true;
 
             if (lWord.Length > 9 && lWord.EndsWith("וּ") && lWord.Substring(lindex2, 2) == "ִי" &&
               (lWord[lindex2 - 2] == 'ְ' || lWord[lindex2 - 2] == 'ֱ' || lWord[lindex2 - 2] == 'ֲ') &&
-              (lWord[lindex2 - 4] == '\u05B7' || lWord[lindex2 - 4] == '\u05B4' || lWord[lindex2 - 4] == '\u05B6') &&
+              (lWord[lindex2 - 4] == Dot.Patah || lWord[lindex2 - 4] == Dot.Hirik || lWord[lindex2 - 4] == Dot.Segol) &&
               "יתה".Contains(lWord[lindex2 - 5]))
                 return true;
 
@@ -194,7 +194,7 @@ namespace MilelShevana
               lWord.EndsWith("מֵתוּ") || lWord.EndsWith("מֵתָה") || lWord.EndsWith("הָ"))
                 return true;
 
-            if (lastTenuaKalah == '\u05B5' && lWord[lindex - 1] == '\u05BC')
+            if (lastTenuaKalah == Dot.Sere && lWord[lindex - 1] == Dot.Dagesh)
                 return true;
             return false;
         }
@@ -202,10 +202,9 @@ namespace MilelShevana
         private static string DeleteTeamim(string pWord)
         {
             string mOut = string.Empty;
-            string mWord = pWord;
-            foreach (char lChar in mWord)
+            foreach (char lChar in pWord)
                 if (Dot.IsNikkud(lChar) || Dot.IsOt(lChar)
-                  || lChar == '\u05BE')
+                  || lChar == '־')
                     mOut += lChar.ToString();
 
             return mOut;
@@ -219,12 +218,12 @@ namespace MilelShevana
                 pWord += pTaam.ToString();
                 if (pIsMilel)
                 {
-                    int lyod = 0;
+                    int ltenuot = 0;
                     for (int b = pWord.Length - 1; b >= 0; b--)
                         if (Dot.IsTenua(pWord, b))
                         {
-                            lyod++;
-                            if (lyod == 2)
+                            ltenuot++;
+                            if (ltenuot == 2)
                             {
                                 if (pTaam != Pashta)
                                     pWord = pWord.Insert(b + 1, pTaam.ToString());
@@ -259,7 +258,7 @@ namespace MilelShevana
 
                 for (int b = pWord.Length - 1; b > 0; b--)
                 {
-                    if ((pWord[b] == '\u05BC' || pWord[b] == '\u05B9') && (pWord[b - 1] == 'ו'))
+                    if ((pWord[b] == Dot.Shuruk || pWord[b] == Dot.Holam) && (pWord[b - 1] == 'ו'))
                     {
                         lsyl--;
                         if (lsyl == 0)
@@ -269,8 +268,8 @@ namespace MilelShevana
                         }
                     }
                     else
-                        if ((pWord[b] == 'י' && (pWord[b - 1] == '\u05B4' || pWord[b - 1] == '\u05B5'))
-                            || (pWord[b] == 'א' && (pWord[b - 1] == '\u05B8' || pWord[b - 1] == '\u05B6')))
+                        if ((pWord[b] == 'י' && (pWord[b - 1] == Dot.Hirik || pWord[b - 1] == Dot.Sere))
+                            || (pWord[b] == 'א' && (pWord[b - 1] == Dot.Kamas || pWord[b - 1] == Dot.Segol)))
                         continue;
                     else
                     if (Dot.IsTenua(pWord, b))
@@ -314,21 +313,21 @@ namespace MilelShevana
                     if (mNekudotToIgnore == 0)
                     {
                         bool mHaserBefore;
-                        if (pWord[i + 2] == '\u05BC')
+                        if (pWord[i + 2] == Dot.Dagesh)
                             mHaserBefore=true;
-                        else if (i<pWord.Length - 2 && pWord[i+2] == '\u05BE' && !(pWord.Substring(i,2)=="ִי")
+                        else if (i<pWord.Length - 2 && pWord[i+2] == '־' && !(pWord.Substring(i,2)=="ִי")
                           && !(pWord.Substring(i, 2) == "וֹ") && !(pWord.Substring(i, 2) == "וּ")
                           && pWord[i + 1] != 'א' && pWord[i + 1] != 'ה')
                             mHaserBefore=true;
                         else
                         {
-                            mHaserBefore=pWord[i + 2]=='\u05B0' && (pWord[i] == '\u05B7' || pWord[i]=='\u05BB' || pWord[i]=='\u05B4' || pWord[i]=='\u05B6');
+                            mHaserBefore=pWord[i + 2]==Dot.Sheva && (pWord[i] == Dot.Patah || pWord[i]==Dot.Kubbus || pWord[i]==Dot.Hirik || pWord[i]==Dot.Segol);
                         }
 
                         if (!mHaserBefore
-                            && !(i == 1 && pWord[i] == '\u05BC'))
+                            && !(i == 1 && pWord[i] == Dot.Dagesh))
                         {
-                            if ((pWord[i] == '\u05BC' || pWord[i] == '\u05B9') && pWord[i - 1] == 'ו')
+                            if ((pWord[i] == Dot.Shuruk || pWord[i] == Dot.Holam) && pWord[i - 1] == 'ו')
                                 pWord = pWord.Insert(i - 1, Meteg.ToString());
                             else
                                 pWord = pWord.Insert(i + 1, Meteg.ToString());
@@ -341,7 +340,7 @@ namespace MilelShevana
                 }
                 else
                 {
-                    if (pWord[i]=='\u05B0' || pWord[i]=='\u05B1' || pWord[i]=='\u05B2' || pWord[i]=='\u05B3')
+                    if (pWord[i]==Dot.Sheva || pWord[i]==Dot.HtfSegol || pWord[i]==Dot.HtfPatah || pWord[i]==Dot.HtfKamas)
                     {
                         mNekudotToIgnore = 1;
                         continue;
@@ -354,15 +353,14 @@ namespace MilelShevana
         public static bool IsTaam(char pChar)
         {
             return (Mahpach + "" + Kadma + "" + Munah + "" + Qaton + "" + Gadol + "" + Mercha + "" + Darga +
-              "" + Tevir + "" + Pazer + "" + Reveeee + "" + Etnahta + "" + Tippecha + "" + Azla + "" + Gershayim +
+              "" + Tevir + "" + Pazer + "" + Revia + "" + Etnahta + "" + Tippecha + "" + Azla + "" + Gershayim +
               "" + Pashta + "" + TelishaQetanna + "" + Zarqa + "" + Segol + "" + Pasek + "" + TelishaGedola +
               "" + Yetiv + "" + Meteg + "" + "֮").Contains(pChar);
         }
 
         public static bool IsTaamedWord(string pWord)
         {
-            string mWord = pWord;
-            foreach (char mChar in mWord)
+            foreach (char mChar in pWord)
                 if (IsTaam(mChar))
                     return true;
             return false;
@@ -431,7 +429,7 @@ namespace MilelShevana
                     break;
                 else
                 {
-                    if (mWord[i] == '\u05B0' || mWord[i] == '\u05B1' || mWord[i] == '\u05B2' || mWord[i] == '\u05B3')
+                    if (mWord[i] == Dot.Sheva || mWord[i] == Dot.HtfSegol || mWord[i] == Dot.HtfPatah || mWord[i] == Dot.HtfKamas)
                         return false;
                 }
             }
@@ -441,17 +439,17 @@ namespace MilelShevana
 
         public static ShevaNaAnswer IsShevaNaInTaamedWord(string Teva, int pShevaLoc)
         {
-            if (Teva.Length <= pShevaLoc + 1 || Teva[pShevaLoc] != '\u05B0')
+            if (Teva.Length <= pShevaLoc + 1 || Teva[pShevaLoc] != Dot.Sheva)
                 return ShevaNaAnswer.No; // not a sheva, or last char of the word
 
             int mSylLoc; // the number of syllables that preceed the sheva
             string mWord = Dot.GetNetoWord(Teva, pShevaLoc, out mSylLoc);
 
             if (mSylLoc == 1
-              || mSylLoc > 1 && mWord[mSylLoc - 2] == '\u05BE')
+              || mSylLoc > 1 && mWord[mSylLoc - 2] == '־')
                 return ShevaNaAnswer.Yes;
 
-            if (mSylLoc >= 5 && mWord[mSylLoc - 2] == '\u05B0')
+            if (mSylLoc >= 5 && mWord[mSylLoc - 2] == Dot.Sheva)
                 return ShevaNaAnswer.Yes;
 
 
@@ -459,14 +457,14 @@ namespace MilelShevana
             if (mSylLoc > 2 && mWord[mSylLoc - 1] != 'ך' && Dot.IsTenua(mWord, mSylLoc - 2)
               && Dot.IsTenuaGedola(mWord, mSylLoc - 2)
               && !((mWord.Last() == 'א') && mSylLoc == mWord.Length - 2)
-              && !(mSylLoc < mWord.Length - 2 && (mWord[mSylLoc + 2] == '\u05B0'
-              || (mWord[mSylLoc + 2] == '\u05BC' && mWord[mSylLoc + 3] == '\u05B0'))))
+              && !(mSylLoc < mWord.Length - 2 && (mWord[mSylLoc + 2] == Dot.Sheva
+              || (mWord[mSylLoc + 2] == Dot.Dagesh && mWord[mSylLoc + 3] == Dot.Sheva))))
             {
                 // check if closed syllable has taam on itself
                 int mClosedTaamLoc = pShevaLoc - 2;
                 if (Teva[mClosedTaamLoc] == 'ש')
                     mClosedTaamLoc--;
-                else if (Teva[mClosedTaamLoc] == '\u05BC' && Teva[mClosedTaamLoc - 1] == 'ו')
+                else if (Teva[mClosedTaamLoc] == Dot.Shuruk && Teva[mClosedTaamLoc - 1] == 'ו')
                     mClosedTaamLoc -= 2;
 
                 if (IsTaam(Teva[mClosedTaamLoc]) && Teva[mClosedTaamLoc] != Taam.Meteg)
@@ -495,7 +493,7 @@ namespace MilelShevana
             else if (mWord.Substring(0, 2) == "שֶ" && mSylLoc == 3
               && Dot.IsAntiDagesh(mWord[mSylLoc - 1]))
                 return ShevaNaAnswer.Yes;
-            else if (mSylLoc != 0 && mWord[mSylLoc - 1] == '\u05BC' && mSylLoc != mWord.Length - 1)
+            else if (mSylLoc != 0 && mWord[mSylLoc - 1] == Dot.Dagesh && mSylLoc != mWord.Length - 1)
                 return ShevaNaAnswer.Yes;
 
 
@@ -526,8 +524,8 @@ namespace MilelShevana
               !(pWord[pIndex + 1] == 'ה' || pWord[pIndex + 1] == 'א')
               && Dot.IsPartOfMillaNew(pWord[pIndex + 1]))
             {
-                if (pWord.Length == pIndex + 2 || pWord[pIndex + 2] == '\u05BC'
-                    || pWord[pIndex + 2] == '\u05B0' || (pWord[pIndex + 1] == 'ש' && pWord[pIndex + 3] == '\u05B0')
+                if (pWord.Length == pIndex + 2 || pWord[pIndex + 2] == Dot.Dagesh
+                    || pWord[pIndex + 2] == Dot.Sheva || (pWord[pIndex + 1] == 'ש' && pWord[pIndex + 3] == Dot.Sheva)
                   || (Taam.IsTaam(pWord.Last()) && pWord.Length == pIndex + 3))
                     return true; // Qatan
                 else return false;
