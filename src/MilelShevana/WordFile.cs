@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Linq;
 
 using Word = Microsoft.Office.Interop.Word;
-using WW = Microsoft.Office.Interop.Word.WdWindowState;
 using WU = Microsoft.Office.Interop.Word.WdUnits;
 
 namespace MilelShevana
@@ -15,14 +14,14 @@ namespace MilelShevana
         public List<string> AllWords;
 
         private Word.Application WordApp;
-        private Word.Document docs;
+        private Word.Document doc;
         private Word.Range _currRange;
 
         private int mTextLength
         {
             get
             {
-                return docs.ActiveWindow.Selection.StoryLength - 1;
+                return doc.ActiveWindow.Selection.StoryLength - 1;
             }
         }
 
@@ -38,7 +37,7 @@ namespace MilelShevana
         {
             get
             {
-                return docs.ActiveWindow.Selection.Start;
+                return doc.ActiveWindow.Selection.Start;
             }
         }
 
@@ -46,7 +45,7 @@ namespace MilelShevana
         {
             get
             {
-                return docs.ActiveWindow.Selection.End;
+                return doc.ActiveWindow.Selection.End;
             }
         }
 
@@ -90,9 +89,9 @@ namespace MilelShevana
             catch (NotImplementedException) { WordApp = new Word.Application(); }//אין COM (Mono)
             if (WordApp.Documents.Count > 0)
             {
-                docs = WordApp.ActiveDocument;
-                FullName = docs.FullName;
-                Name = docs.Name;
+                doc = WordApp.ActiveDocument;
+                FullName = doc.FullName;
+                Name = doc.Name;
             }
             else
                 throw new Exception("לא נמצא קובץ וורד פתוח");
@@ -103,8 +102,8 @@ namespace MilelShevana
         /// </summary>
        private void Open(bool pIsVisible)
         {
-            WordApp = new Word.Application() as Microsoft.Office.Interop.Word.Application;
-            docs = new Word.Document();
+            WordApp = new Word.Application();
+            doc = new Word.Document();
             object FileToOpen = FullName;
             object missing = System.Reflection.Missing.Value;
             object WordAsReadOnly = false;
@@ -112,7 +111,7 @@ namespace MilelShevana
             try
             {
 
-                docs = WordApp.Documents.Open(ref FileToOpen, ref missing,
+                doc = WordApp.Documents.Open(ref FileToOpen, ref missing,
                     ref WordAsReadOnly, ref missing,
                     ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref isVisible, ref missing, ref missing, ref missing, ref missing);
@@ -120,10 +119,9 @@ namespace MilelShevana
                 WordApp.Visible = pIsVisible;
                 InitWordsList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string t = ex.Message;
-                if (docs.ActiveWindow.Active) this.Close();
+                if (doc.ActiveWindow.Active) this.Close();
 
                 throw;
             }
@@ -132,7 +130,7 @@ namespace MilelShevana
         public void InitWordsList()
         {
             AllWords = new List<string>();
-            foreach (Word.Range rng in docs.Words)
+            foreach (Word.Range rng in doc.Words)
             {
                 AllWords.Add(rng.Text);
             }
@@ -147,7 +145,7 @@ namespace MilelShevana
         {
             try
             {
-                docs.Save();
+                doc.Save();
             }
             catch (COMException) { }
         }
@@ -159,27 +157,27 @@ namespace MilelShevana
             object SaveOption = Word.WdSaveOptions.wdDoNotSaveChanges;
             try
             {
-                ((Word._Application)docs.Application).Quit(ref SaveOption, ref missing, ref missing);
+                ((Word._Application)doc.Application).Quit(ref SaveOption, ref missing, ref missing);
             }
             catch (COMException) { }
         }
 
         public void SetSelectionStart(int Position)
         {
-            docs.ActiveWindow.Selection.Start = Position;
+            doc.ActiveWindow.Selection.Start = Position;
         }
 
         public void DotCurrentWord(string pDottedWord)
         {
-            docs.ActiveWindow.Selection.Text = pDottedWord;
-            docs.ActiveWindow.Selection.Start = docs.ActiveWindow.Selection.End;
+            doc.ActiveWindow.Selection.Text = pDottedWord;
+            doc.ActiveWindow.Selection.Start = doc.ActiveWindow.Selection.End;
         }
 
         public void Focus()
         {
             try
             {
-                docs.ActiveWindow.SetFocus();
+                doc.ActiveWindow.SetFocus();
             }
             catch (COMException)
             { }
@@ -187,7 +185,7 @@ namespace MilelShevana
 
         public void DeselectAll()
         {
-            docs.ActiveWindow.Selection.End = docs.ActiveWindow.Selection.Start;
+            doc.ActiveWindow.Selection.End = doc.ActiveWindow.Selection.Start;
         }
 
         public void MultiplyWithHighlight()
@@ -200,42 +198,42 @@ namespace MilelShevana
             object missing = Type.Missing;
 
             Highlight();
-            docs.ActiveWindow.Selection.Copy();
-            docs.ActiveWindow.Selection.MoveRight(ref unit, ref count, ref missing);
-            docs.ActiveWindow.Selection.TypeText("/");
-            docs.ActiveWindow.Selection.PasteAndFormat(Word.WdRecoveryType.wdFormatOriginalFormatting);
-            docs.ActiveWindow.Selection.MoveLeft(ref wdunit, ref count, ref missing);
-            docs.ActiveWindow.Selection.TypeBackspace();
-            docs.ActiveWindow.Selection.MoveLeft(ref wdunit, ref doubleCount, ref missing);
+            doc.ActiveWindow.Selection.Copy();
+            doc.ActiveWindow.Selection.MoveRight(ref unit, ref count, ref missing);
+            doc.ActiveWindow.Selection.TypeText("/");
+            doc.ActiveWindow.Selection.PasteAndFormat(Word.WdRecoveryType.wdFormatOriginalFormatting);
+            doc.ActiveWindow.Selection.MoveLeft(ref wdunit, ref count, ref missing);
+            doc.ActiveWindow.Selection.TypeBackspace();
+            doc.ActiveWindow.Selection.MoveLeft(ref wdunit, ref doubleCount, ref missing);
         }
 
         public void Highlight()
         {
-            docs.ActiveWindow.Selection.Range.HighlightColorIndex = Word.WdColorIndex.wdYellow;
+            doc.ActiveWindow.Selection.Range.HighlightColorIndex = Word.WdColorIndex.wdYellow;
         }
 
         public char CharInPos(int pPos)
         {
-            return docs.Characters[pPos + 1].Text[0];
+            return doc.Characters[pPos + 1].Text[0];
         }
 
         public void Select(int pStart, int pEnd)
         {
-            object missing = true;
-            docs.ActiveWindow.Selection.SetRange(pStart, pEnd);
-            docs.ActiveWindow.ScrollIntoView(docs.ActiveWindow.Selection.Range, ref missing);
+            object start = true;
+            doc.ActiveWindow.Selection.SetRange(pStart, pEnd);
+            doc.ActiveWindow.ScrollIntoView(doc.ActiveWindow.Selection.Range, ref start);
         }
 
         public void Cancel()
         {
             object steps = 1;
-            docs.Undo(ref steps);
+            doc.Undo(ref steps);
         }
 
         private string NextCharsFootnote(int pLength)
         {
             string txt = string.Empty;
-            foreach (Word.Footnote note in docs.ActiveWindow.Selection.Footnotes)
+            foreach (Word.Footnote note in doc.ActiveWindow.Selection.Footnotes)
             {
                 txt += "☺ " + note.Range.Text + "\r";
                 if (txt.Length - pLength >= SelectionStart)
@@ -252,10 +250,9 @@ namespace MilelShevana
         {
             string retVal = null;
             int TextEnd = mTextLength;
-            int TextStart = docs.ActiveWindow.Selection.Start;
-            Word.Range fotRange = null;
+            int TextStart = doc.ActiveWindow.Selection.Start;
 
-            if (docs.ActiveWindow.Panes.Count > 1 && docs.ActiveWindow.Panes[2].Selection.Active == true)
+            if (doc.ActiveWindow.Panes.Count > 1 && doc.ActiveWindow.Panes[2].Selection.Active == true)
             {
                 retVal = NextCharsFootnote(pLength);
             }
@@ -265,17 +262,16 @@ namespace MilelShevana
                 if (TextEnd - TextStart > pLength)
                 {
                     len = pLength;
-                    _currRange = docs.Range(TextStart, TextStart + len);
+                    _currRange = doc.Range(TextStart, TextStart + len);
                     while (_currRange.Text == null)
                     {
                         len += pLength;
-                        _currRange = docs.Range(TextStart, TextStart + len);
+                        _currRange = doc.Range(TextStart, TextStart + len);
                     }
                 }
                 else
-                    _currRange = docs.Range(TextStart, TextEnd - 1);
+                    _currRange = doc.Range(TextStart, TextEnd - 1);
                 retVal = _currRange.Text;
-                if (fotRange != null) retVal += fotRange.Text;
                 if (retVal == null) retVal = string.Empty;
             }
 
@@ -293,12 +289,12 @@ namespace MilelShevana
             object steps = len;
 
 
-            docs.ActiveWindow.Selection.Copy();
-            docs.ActiveWindow.Selection.MoveLeft(ref unit, ref count, Type.Missing);
-            docs.ActiveWindow.Selection.TypeText("(");
-            docs.ActiveWindow.Selection.MoveRight(ref unit, ref steps, Type.Missing);
-            docs.ActiveWindow.Selection.TypeText(") ");
-            docs.ActiveWindow.Selection.PasteAndFormat(Word.WdRecoveryType.wdFormatOriginalFormatting);
+            doc.ActiveWindow.Selection.Copy();
+            doc.ActiveWindow.Selection.MoveLeft(ref unit, ref count, Type.Missing);
+            doc.ActiveWindow.Selection.TypeText("(");
+            doc.ActiveWindow.Selection.MoveRight(ref unit, ref steps, Type.Missing);
+            doc.ActiveWindow.Selection.TypeText(") ");
+            doc.ActiveWindow.Selection.PasteAndFormat(Word.WdRecoveryType.wdFormatOriginalFormatting);
 
             Select(start + len + 3, end + len + 3);
         }
@@ -307,7 +303,7 @@ namespace MilelShevana
         {
             try
             {
-                return docs.Application.ActiveDocument.TrackRevisions;
+                return doc.Application.ActiveDocument.TrackRevisions;
             }
             catch
             {
@@ -317,20 +313,18 @@ namespace MilelShevana
 
         internal void ColorSelectedWord()
         {
-            docs.ActiveWindow.Selection.Range.Shading.BackgroundPatternColor = Word.WdColor.wdColorLavender;
+            doc.ActiveWindow.Selection.Range.Shading.BackgroundPatternColor = Word.WdColor.wdColorLavender;
         }
 
         internal void RemoveColor(int pStart, int pLength)
         {
-            docs.Range(pStart, pStart + pLength).Shading.BackgroundPatternColor = Word.WdColor.wdColorAutomatic;
+            doc.Range(pStart, pStart + pLength).Shading.BackgroundPatternColor = Word.WdColor.wdColorAutomatic;
         }
 
         public bool IsNextWordBold(int pLengthBeforeWord)
         {
 
-            var tmp = _currRange.Characters[pLengthBeforeWord + 2];
-
-            if (tmp.BoldBi == -1)
+            if (_currRange.Characters[pLengthBeforeWord + 2].BoldBi == -1)
                 return true;
             else
                 return false;
@@ -338,48 +332,47 @@ namespace MilelShevana
 
         public string NextWordFont(int pLengthBeforeWord)
         {
-            var tmp = _currRange.Characters[pLengthBeforeWord + 1];
-            return tmp.Font.Name;
+            return _currRange.Characters[pLengthBeforeWord + 1].Font.Name;
         }
 
         public void MoveCursor(int CharsToMove)
         {
             object unit = Word.WdUnits.wdCharacter;
             object count = CharsToMove;
-            docs.ActiveWindow.Selection.MoveRight(ref unit, ref count, Type.Missing);
+            doc.ActiveWindow.Selection.MoveRight(ref unit, ref count, Type.Missing);
         }
 
         internal object AllText()
         {
-            return docs.Content.Text;
+            return doc.Content.Text;
         }
 
         public string GetWord(int pIndex)
         {
-            return docs.Words[pIndex].Text;
+            return doc.Words[pIndex].Text;
         }
 
         public void DotWord(int pIndex, string pDottedWord)
         {
             AllWords[pIndex - 1] = pDottedWord;
-            docs.Words[pIndex].Text = pDottedWord;
+            doc.Words[pIndex].Text = pDottedWord;
         }
 
 
         internal void ColorWord(int pIndex)
         {
-            docs.Words[pIndex].HighlightColorIndex = Word.WdColorIndex.wdGray25;
+            doc.Words[pIndex].HighlightColorIndex = Word.WdColorIndex.wdGray25;
         }
 
         internal void RemoveColor(int pIndex)
         {
-            docs.Words[pIndex].HighlightColorIndex = Word.WdColorIndex.wdAuto;
+            doc.Words[pIndex].HighlightColorIndex = Word.WdColorIndex.wdAuto;
         }
 
 
         public void SelectWord(int pIndex)
         {
-            docs.Words[pIndex].Select();
+            doc.Words[pIndex].Select();
 
         }
 
@@ -390,13 +383,13 @@ namespace MilelShevana
             int e = -1;
             int m = -1;
             int l = 1;
-            int r = docs.Words.Count;
+            int r = doc.Words.Count;
             bool found = false;
             while (!found && l < r)
             {
                 m = (l + r) / 2;
-                b = docs.Words[m].Start - 1;
-                e = docs.Words[m + 1].Start - 1;
+                b = doc.Words[m].Start - 1;
+                e = doc.Words[m + 1].Start - 1;
                 if (e <= beg)
                     l = m + 1;
                 else if (b > beg)
@@ -410,7 +403,7 @@ namespace MilelShevana
 
         internal int GetNumOfWords()
         {
-            return docs.Words.Count;
+            return doc.Words.Count;
         }
 
         public void ReplaceWord(int pIndex, string pWord)
@@ -419,7 +412,7 @@ namespace MilelShevana
             bool isSpecial = pWord.Any(t => specialSigns.Contains(t));
 
             if (!isSpecial)
-                docs.Words[pIndex + 1].Text = pWord;
+                doc.Words[pIndex + 1].Text = pWord;
             else
             {
                 GoToWord(pIndex - 1);
@@ -431,8 +424,8 @@ namespace MilelShevana
                     {
                         object unit = WU.wdCharacter;
                         object count = i - CharsTraversed;
-                        docs.ActiveWindow.Selection.MoveRight(ref unit, ref count, Type.Missing);
-                        docs.ActiveWindow.Selection.Text = pWord[i].ToString();
+                        doc.ActiveWindow.Selection.MoveRight(ref unit, ref count, Type.Missing);
+                        doc.ActiveWindow.Selection.Text = pWord[i].ToString();
                         CharsTraversed = i;
                     }
                 }
@@ -442,12 +435,12 @@ namespace MilelShevana
 
         internal void PushIntoText(int pLocation, string pTextToPush)
         {
-            docs.Range(pLocation, pLocation).InsertAfter(pTextToPush);
+            doc.Range(pLocation, pLocation).InsertAfter(pTextToPush);
         }
 
         public void GoToWord(int pIndex)
         {
-            Word.Range rng = docs.Words[pIndex + 2];
+            Word.Range rng = doc.Words[pIndex + 2];
             rng.Select();
         }
     }

@@ -10,8 +10,6 @@ using System.Text;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdWindowState { }
-
     public enum WdUnits { wdCharacter, wdWord }
 
     public enum WdSaveOptions { wdDoNotSaveChanges }
