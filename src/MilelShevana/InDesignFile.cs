@@ -8,7 +8,7 @@ namespace MilelShevana
     {
         private Document doc;
         private Application app;
-        private Story str;
+        private Story story;
         private Words wrds;
 
         public int TextLength
@@ -73,7 +73,7 @@ namespace MilelShevana
 
             try
             {
-                this.str = doc.Selection[1].ParentStory;
+                this.story = doc.Selection[1].ParentStory;
                 this.wrds = doc.Selection[1].Parent.Words;
             }
             catch (Exception e)
@@ -98,8 +98,7 @@ namespace MilelShevana
 
             if (p >= 0)
             {
-                Word w = wrds[_selectedWordIndex];
-                Characters chars = w.Characters;
+                Characters chars = wrds[_selectedWordIndex].Characters;
 
                 if (p > 0) // if nekuda isn't the first char in the word, delete all letters
                 {
@@ -182,8 +181,7 @@ namespace MilelShevana
 
         internal void SelectCurrentWord()
         {
-            Word r = wrds[_selectedWordIndex];
-            r.Select(idSelectionOptions.idReplaceWith);
+            wrds[_selectedWordIndex].Select(idSelectionOptions.idReplaceWith);
         }
 
         internal int GetNumOfWords()
@@ -193,8 +191,7 @@ namespace MilelShevana
 
         internal string GetWordInIndex(int pIndex)
         {
-            Word w = wrds[pIndex];
-            return w.Contents;
+            return wrds[pIndex].Contents;
         }
 
         public int GetSelectedWordIndex()
@@ -233,14 +230,13 @@ namespace MilelShevana
         // text with char 65532 (ObjChar type)
         public void ReplaceWordWithObject(int pIndex, string pWord)
         {
-            Word w = wrds[pIndex+1];
-            Characters chars = w.Characters;
+            Characters chars = wrds[pIndex+1].Characters;
             int totalchars = chars.Count;
             int cindex = 1; // the first char index in word sequence (chars of)
             int c;
             for (c = 0; c < pWord.Length;)
             {
-                if (chars[cindex].Contents != "￼" && pWord[c] != 65532) // no object char
+                if (chars[cindex].Contents != "￼" && pWord[c] != '￼') // no object char
                 {
                     if (cindex < totalchars)
                     {
@@ -262,7 +258,7 @@ namespace MilelShevana
                 }
                 else // objt char
                 {
-                    if (pWord[c] == 65532)
+                    if (pWord[c] == '￼')
                         c = c + 1;
                     else if((cindex-1) < pWord.Length)
                     {
